@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+public class GameSceneManager : GameSceneManagerBase
+{
+	/// <summary>
+	/// Nothing is loaded, so loading completes at once.
+	/// </summary>
+	public override IEnumerator Load (UpdateProgressDelegate progress)
+	{
+		yield break;
+	}
+
+	public override void Setup ()
+	{
+		base.Setup ();
+	}
+
+	protected override void Awake ()
+	{
+		base.Awake ();
+	}
+
+	public override void OnLoaded ()
+	{
+		base.OnLoaded ();
+	}
+}

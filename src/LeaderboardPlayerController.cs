@@ -1,0 +1,13 @@
+using Invert.MVVM;
+
+/// <summary>
+/// Leaderboard rows only carry data set by LeaderboardController.
+/// </summary>
+public class LeaderboardPlayerController : LeaderboardPlayerControllerBase
+{
+    public override void InitializeLeaderboardPlayer(LeaderboardPlayerViewModel leaderboardPlayer)
+    {
+       
+    }
+
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+public class LobbySceneManager : LobbySceneManagerBase
+{
+	/// <summary>
+	/// Nothing is loaded, so loading completes at once.
+	/// </summary>
+	public override IEnumerator Load (UpdateProgressDelegate progress)
+	{
+		yield break;
+	}
+
+	public override void Setup ()
+	{
+		base.Setup ();
+	}
+}

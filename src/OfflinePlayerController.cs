@@ -1,0 +1,45 @@
+using Invert.MVVM;
+using UnityEngine;
+
+public class OfflinePlayerController : OfflinePlayerControllerBase
+{
+    private OfflineCardViewModel emptyCard;
+
+    public override void InitializeOfflinePlayer(OfflinePlayerViewModel offlinePlayer)
+    {
+    }
+
+    public override void PlayCard(OfflinePlayerViewModel offlinePlayer, OfflineCardViewModel c)
+    {
+        base.PlayCard(offlinePlayer, c);
+        // Plays out of turn are ignored after the base call.
+        if (RondaOfflineGameManagerController.RondaOfflineGameManager.whoseTurn != offlinePlayer) return;
+
+        // The board receives a copy marked on-board. The hand card is only deactivated, not
+        // removed.
+        emptyCard = new OfflineCardViewModel();
+        emptyCard.family = c.family;
+        emptyCard.value = c.value;
+        emptyCard.isActive = true;
+        emptyCard.isOnBoard = true;
+
+        c.isOnBoard = false;
+        c.isActive = false;
+
+        RondaOfflineGameManagerController.OfflineBoardController.ReceiveCardFromPlayer(offlinePlayer, emptyCard);
+
+        // Same display mapping as the board: 8 to 10 show as 10 to 12.
+        int realValue = c.value;
+        if (c.value >= 8)
+        {
+            realValue += 2;
+        }
+        RondaOfflineGameManagerController.OfflineTchatController.AddMessage("\n[f8ffaf]" + offlinePlayer.playerName + Localization.Get("PlayerPlayed") + realValue + "(" + c.family + ")");
+
+        // The turn ends only after the board has resolved captures and the chat is updated.
+        RondaOfflineGameManagerController.HandleEndTurn();
+
+    }
+
+
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Binds the state property; stateChanged drives the player-left notice.
+/// </summary>
+public class OtherQuitGameViewBase : RondaGameManagerViewBase
+{
+	
+	
+	[HideInInspector]
+	[UFRequireInstanceMethod("stateChanged")]
+	[UFToggleGroup("state")]
+	public bool _Bindstate = true;
+	
+	public override ViewModel CreateModel() {
+		return RequestViewModel(GameManager.Container.Resolve<RondaGameManagerController>(null, false));
+	}
+	
+	public virtual void stateChanged(GameState value) {
+		
+	}
+	
+	public override void Bind()
+	{
+		base.Bind();
+		// With _Bindstate off, stateChanged never runs.
+		if(_Bindstate){
+			this.BindProperty(() => RondaManager._stateProperty, stateChanged);
+		}
+	}
+	protected override void Apply()
+	{
+		base.Apply();
+		RondaGameManager.Dirty = false;
+	}
+	
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+public class RondaOfflineGameEndGameView : RondaOfflineGameEndGameViewViewBase
+{
+	public UILabel label;
+
+	public override void Start()
+	{
+		base.Start();
+		gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// On each show the winner's name goes to this label and to the scene object "Announces". That
+	/// object is moved to (0,140,0) and made fully opaque. GameObject.Find only finds it while it
+	/// is active.
+	/// </summary>
+	public override void OnEnable()
+	{
+		base.OnEnable();
+		if(RondaOfflineGameManager.whoseTurn != null)
+		{
+			label.text = RondaOfflineGameManager.winner.playerName + Localization.Get("PlayerWin");
+			UILabel l = GameObject.Find("Announces").GetComponent<UILabel>();
+			l.text = RondaOfflineGameManager.winner.playerName + Localization.Get("PlayerWin");
+			l.gameObject.transform.localPosition = new Vector3(0,140,0);
+			l.alpha = 1;
+		}
+	}
+
+	public override void stateChanged (GameState value)
+	{
+		base.stateChanged (value);
+	}
+}
