@@ -4,6 +4,7 @@ using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using UnityEngine;
+using SimpleJSON;
 using UnityEngine.UI;
 using System.Collections;
 
