@@ -1,11 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds no state and exposes no members beyond its constructor.
+/// The avatars to choose from at sign-up, filled from the avatar views placed under it.
 /// </summary>
-public class AvatarsList
+public class AvatarsListView : AvatarsListViewBase
 {
-	public AvatarsList()
+	public AvatarsListView()
 	{
+	}
+
+	public override void Bind()
+	{
+		base.Bind();
+		this.BindToViewCollection(() => AvatarsList._avatarsProperty).ViewFirst();
 	}
 }

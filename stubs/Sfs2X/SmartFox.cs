@@ -204,12 +204,17 @@ namespace Sfs2X
         }
 
         /// <summary>Applies and dispatches the events queued so far, on the caller's thread.</summary>
+        /// <summary>Dispatches the queued events; a listener's exception does not stop the others and is
+        /// thrown to the caller once all are dispatched.</summary>
         public void ProcessEvents()
         {
             int count = _queue.Count;
             Action item;
+            _failures = new List<Exception>();
             for (int i = 0; i < count && _queue.TryDequeue(out item); i++)
                 item();
+            if (_failures.Count > 0)
+                throw new AggregateException("Exception in an Sfs2X listener", _failures);
         }
 
         private void Enqueue(Action item)
@@ -243,6 +248,8 @@ namespace Sfs2X
             });
         }
 
+        [ThreadStatic] private static List<Exception> _failures;
+
         private static void Call(EventListenerDelegate[] listeners, BaseEvent evt)
         {
             foreach (EventListenerDelegate listener in listeners)
@@ -254,6 +261,7 @@ namespace Sfs2X
                 catch (Exception e)
                 {
                     Console.WriteLine("[Sfs2X] Exception in a " + evt.Type + " listener: " + e);
+                    if (_failures != null) _failures.Add(e);
                 }
             }
         }
