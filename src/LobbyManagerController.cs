@@ -17,6 +17,7 @@ public class LobbyManagerController : LobbyManagerControllerBase
         // Registered once here and removed after the first join, so a later join is only routed if
         // this is registered again.
         SFSManagerController.smartFox.AddEventListener(SFSEvent.ROOM_JOIN, OnUserEnterRoom);
+        SFSManagerController.smartFox.AddEventListener(SFSEvent.ROOM_ADD, SFSManagerController.OnRoomAdded);
 
        
         LobbyManager.user.username = SFSManagerController.smartFox.MySelf.Name;
@@ -41,6 +42,12 @@ public class LobbyManagerController : LobbyManagerControllerBase
     public void JoinPrivateGameRoom(string roomName, string password)
     {
         SFSManagerController.JoinPrivateRoom(roomName, password);
+    }
+
+    public override void UpdateRoomList()
+    {
+        base.UpdateRoomList();
+        RoomListController.SetupRoomList();
     }
 
     public override void JoinGameRoom(string roomName)
@@ -81,6 +88,7 @@ public class LobbyManagerController : LobbyManagerControllerBase
         Room room = (Room)evt.Params["room"];
 
         SFSManagerController.smartFox.RemoveEventListener(SFSEvent.ROOM_JOIN, OnUserEnterRoom);
+        SFSManagerController.smartFox.RemoveEventListener(SFSEvent.ROOM_ADD, SFSManagerController.OnRoomAdded);
 
         // Only 2, 3 and 4 player rooms switch scenes. Any other size does nothing.
         if (room.MaxUsers == 2)

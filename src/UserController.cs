@@ -13,12 +13,13 @@ public class UserController : UserControllerBase
 	UserViewModel _vm;
 
 	// serveur
-	private string _host = "http://rankings.example/services/";
+	private string _host = string.Empty;
 
 
 	public override void InitializeUser (UserViewModel user)
 	{
 		_vm = user;
+		_host = SFSManagerController.HOST;
 	}
 
 	public override void UpdateRank ()

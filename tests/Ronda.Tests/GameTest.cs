@@ -1,5 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using Sfs2X;
+using Sfs2X.Core;
+using Sfs2X.Requests;
+using Sfs2X.Util;
 using System.Threading;
 using SmartFoxServer;
 using UnityEngine;
@@ -11,10 +17,12 @@ using Xunit;
 /// Base of the tests: a fresh engine and game-server stand-in on 127.0.0.1 for each test, and the
 /// engine's part that a scene file would do (the objects each scene holds).
 /// </summary>
-public abstract class GameTest : IDisposable
+public abstract partial class GameTest : IDisposable
 {
     public const string Host = "127.0.0.1";
     protected readonly SFSServer server;
+    protected WebServices.RankingServices ranking;
+    static readonly List<RemotePlayer> others = new List<RemotePlayer>();
 
     protected GameTest()
     {
@@ -29,7 +37,10 @@ public abstract class GameTest : IDisposable
     {
         var errors = EngineHost.Errors.ToArray();
         if (SFSManagerController.smartFox != null) SFSManagerController.smartFox.Disconnect();
+        foreach (var other in others) other.Sfs.Disconnect();
+        others.Clear();
         EngineHost.Reset();
+        if (ranking != null) ranking.Dispose();
         server.Dispose();
         Assert.Empty(errors);
     }
@@ -42,91 +53,49 @@ public abstract class GameTest : IDisposable
         {
             Assert.True(clock.Elapsed.TotalSeconds < seconds, "condition not met in " + seconds + " s");
             EngineHost.RunFrame();
+            foreach (var other in others.ToList()) other.Sfs.ProcessEvents();
             Thread.Sleep(2);
         }
     }
 
-    /// <summary>A child object holding a component, as the scene files place widgets under their views.</summary>
-    protected static T Add<T>(Component parent, string name) where T : Component
+    /// <summary>Starts the ranking services stand-in and points the client's HOST at it.</summary>
+    protected void StartRankingServices()
     {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
+        ranking = new WebServices.RankingServices(server, 9934);
+        ranking.Start();
+        SFSManagerController.HOST = ranking.Host;
     }
 
-    /// <summary>An NGUI input with its label.</summary>
-    protected static UIInput Input(Component parent, string name)
+    /// <summary>Another player, on a client of their own, that the test drives.</summary>
+    protected class RemotePlayer
     {
-        var input = Add<UIInput>(parent, name);
-        input.label = Add<UILabel>(input, "Label");
-        return input;
-    }
+        public readonly SmartFox Sfs = new SmartFox(false);
+        public readonly List<BaseEvent> Events = new List<BaseEvent>();
 
-    /// <summary>The objects of the login scene that the tests act on.</summary>
-    protected class LoginScene
-    {
-        public LoginSceneView Main;
-        public LoginScreenView Login;
-        public SignUpScreenView SignUp;
-        public UIInput SignUpName, SignUpEmail;
-        public AvatarView[] Avatars;
-    }
-
-    /// <summary>The first scene: the GameManager starting with LoginSceneManager, and the scene's views.</summary>
-    protected static LoginScene BuildLoginScene()
-    {
-        var scene = new LoginScene();
-        var manager = new GameObject("LoginSceneManager").AddComponent<LoginSceneManager>();
-        manager._EnterLobbyTransition._Scenes = new[] { "Lobby" };
-        new GameObject("GameManager").AddComponent<GameManager>()._Start = manager;
-        new GameObject("LocalServer").AddComponent<PointToLocalServer>();
-        var sfsManager = new GameObject("SFSManager").AddComponent<SFSManagerView>();
-        scene.Main = new GameObject("Main").AddComponent<LoginSceneView>();
-        scene.Main._sfsManager = sfsManager;
-        scene.Main._screensSceneFirst = true;
-
-        scene.Login = Add<LoginScreenView>(scene.Main, "LoginScreen");
-        scene.Login._active = true;
-        scene.Login.username = Input(scene.Login, "Username");
-        scene.Login.password = Input(scene.Login, "Password");
-        scene.Login.errorLabel = Add<UILabel>(scene.Login, "Error");
-
-        scene.SignUp = Add<SignUpScreenView>(scene.Main, "SignUpScreen");
-        scene.SignUpName = Input(scene.SignUp, "Username");
-        scene.SignUp.username = scene.SignUpName.label;
-        scene.SignUpEmail = Input(scene.SignUp, "Email");
-        scene.SignUp.email = scene.SignUpEmail.label;
-        scene.SignUp.pass = Input(scene.SignUp, "Password");
-        scene.SignUp.pass2 = Input(scene.SignUp, "Password2");
-        scene.SignUp.news = Add<UIToggle>(scene.SignUp, "News");
-        scene.SignUp.rules = Add<UIToggle>(scene.SignUp, "Rules");
-        scene.SignUp.errorLabel = Add<UILabel>(scene.SignUp, "Error");
-        var avatars = Add<AvatarsListView>(scene.SignUp, "Avatars");
-        scene.SignUp._avatarsList = avatars;
-        scene.Avatars = new AvatarView[4];
-        for (int i = 0; i < 4; i++)
+        public RemotePlayer()
         {
-            scene.Avatars[i] = Add<AvatarView>(avatars, "Avatar" + i);
-            scene.Avatars[i]._index = i;
-            scene.Avatars[i].selected = new GameObject("Selected");
-            scene.Avatars[i].selected.transform.parent = scene.Avatars[i].transform;
+            foreach (var type in new[] { SFSEvent.CONNECTION, SFSEvent.LOGIN, SFSEvent.ROOM_JOIN, SFSEvent.EXTENSION_RESPONSE, SFSEvent.PUBLIC_MESSAGE })
+                Sfs.AddEventListener(type, Events.Add);
         }
-        return scene;
+
+        public int Count(string type) { return Events.Count(e => e.Type == type); }
     }
 
-    /// <summary>Loads the login scene and waits until the client is a guest in zone "SignUp".</summary>
-    protected LoginScene StartGame()
+    /// <summary>Connects another player with an account of their own and logs them in to the game zone.</summary>
+    protected RemotePlayer OtherPlayer(string name)
     {
-        LoginScene scene = null;
-        EngineHost.RegisterScene("Login", () => scene = BuildLoginScene());
-        EngineHost.RegisterScene("Lobby", () => new GameObject("LobbySceneManager").AddComponent<LobbySceneManager>());
-        EngineHost.LoadScene("Login");
-        RunUntil(() => SFSManagerController.smartFox.CurrentZone == "SignUp");
-        return scene;
+        if (server.GetAccount(name) == null) server.AddAccount(name, "pw");
+        var player = new RemotePlayer();
+        others.Add(player);
+        player.Sfs.Connect(Host, 9933);
+        RunUntil(() => player.Count(SFSEvent.CONNECTION) > 0);
+        player.Sfs.Send(new LoginRequest(name, PasswordUtil.MD5Password("pw"), "Ronda2015"));
+        RunUntil(() => player.Count(SFSEvent.LOGIN) > 0);
+        return player;
     }
 
     /// <summary>Points the scene's SFSManagerController at this machine before the views wake.</summary>
-    class PointToLocalServer : MonoBehaviour
+    protected class PointToLocalServer : MonoBehaviour
     {
         void Awake()
         {

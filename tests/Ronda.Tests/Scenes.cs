@@ -1,0 +1,197 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>The engine's part that the scene files would do: each scene's objects, as the tests act on them.</summary>
+public abstract partial class GameTest
+{
+    /// <summary>A child object holding a component, as the scene files place widgets under their views.</summary>
+    protected static T Add<T>(Component parent, string name) where T : Component
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>An NGUI input with its label.</summary>
+    protected static UIInput Input(Component parent, string name)
+    {
+        var input = Add<UIInput>(parent, name);
+        input.label = Add<UILabel>(input, "Label");
+        return input;
+    }
+
+    /// <summary>The objects of the login scene that the tests act on.</summary>
+    protected class LoginScene
+    {
+        public LoginSceneView Main;
+        public LoginScreenView Login;
+        public SignUpScreenView SignUp;
+        public UIInput SignUpName, SignUpEmail;
+        public AvatarView[] Avatars;
+    }
+
+    /// <summary>The first scene: the GameManager starting with LoginSceneManager, and the scene's views.</summary>
+    protected LoginScene BuildLoginScene()
+    {
+        var scene = new LoginScene();
+        var manager = new GameObject("LoginSceneManager").AddComponent<LoginSceneManager>();
+        manager._EnterLobbyTransition._Scenes = new[] { "Lobby" };
+        manager._PlayOffline2PTransition._Scenes = new[] { "Offline2P" };
+        manager._PlayOffline3PTransition._Scenes = new[] { "Offline3P" };
+        manager._PlayOffline4PTransition._Scenes = new[] { "Offline4P" };
+        new GameObject("GameManager").AddComponent<GameManager>()._Start = manager;
+        new GameObject("LocalServer").AddComponent<PointToLocalServer>();
+        var sfsManager = new GameObject("SFSManager").AddComponent<SFSManagerView>();
+        scene.Main = new GameObject("Main").AddComponent<LoginSceneView>();
+        scene.Main._sfsManager = sfsManager;
+        scene.Main._screensSceneFirst = true;
+
+        scene.Login = Add<LoginScreenView>(scene.Main, "LoginScreen");
+        scene.Login._active = true;
+        scene.Login.username = Input(scene.Login, "Username");
+        scene.Login.password = Input(scene.Login, "Password");
+        scene.Login.errorLabel = Add<UILabel>(scene.Login, "Error");
+
+        scene.SignUp = Add<SignUpScreenView>(scene.Main, "SignUpScreen");
+        scene.SignUpName = Input(scene.SignUp, "Username");
+        scene.SignUp.username = scene.SignUpName.label;
+        scene.SignUpEmail = Input(scene.SignUp, "Email");
+        scene.SignUp.email = scene.SignUpEmail.label;
+        scene.SignUp.pass = Input(scene.SignUp, "Password");
+        scene.SignUp.pass2 = Input(scene.SignUp, "Password2");
+        scene.SignUp.news = Add<UIToggle>(scene.SignUp, "News");
+        scene.SignUp.rules = Add<UIToggle>(scene.SignUp, "Rules");
+        scene.SignUp.errorLabel = Add<UILabel>(scene.SignUp, "Error");
+        var avatars = Add<AvatarsListView>(scene.SignUp, "Avatars");
+        scene.SignUp._avatarsList = avatars;
+        scene.Avatars = new AvatarView[4];
+        for (int i = 0; i < 4; i++)
+        {
+            scene.Avatars[i] = Add<AvatarView>(avatars, "Avatar" + i);
+            scene.Avatars[i]._index = i;
+            scene.Avatars[i].selected = new GameObject("Selected");
+            scene.Avatars[i].selected.transform.parent = scene.Avatars[i].transform;
+        }
+        return scene;
+    }
+
+    /// <summary>The objects of the lobby scene that the tests act on.</summary>
+    protected class LobbyScene
+    {
+        public LobbyManagerView Main;
+        public UserView User;
+        public RoomListView Rooms;
+        public WindowCreateView Create;
+        public UIInput GameName, Password;
+        public PopUpPassword PopUp;
+        public LeaderboardView Leaderboard;
+        public LeaderboardPlayerView[] Top3;
+    }
+
+    protected LobbyScene Lobby;
+
+    static UILabel[] Labels(Component parent, params string[] names)
+    {
+        var labels = new UILabel[names.Length];
+        for (int i = 0; i < names.Length; i++) labels[i] = Add<UILabel>(parent, names[i]);
+        return labels;
+    }
+
+    static LeaderboardPlayerView LeaderboardRow(Component parent, string name)
+    {
+        var row = Add<LeaderboardPlayerView>(parent, name);
+        var l = Labels(row, "Name", "Points", "Rank");
+        row.username = l[0]; row.points = l[1]; row.rank = l[2];
+        row.avatar = Add<UI2DSprite>(row, "Avatar");
+        return row;
+    }
+
+    /// <summary>The lobby: the scene manager, the lobby's views, the password popup and the row prefabs.</summary>
+    protected LobbyScene BuildLobbyScene()
+    {
+        var scene = new LobbyScene();
+        var manager = new GameObject("LobbySceneManager").AddComponent<LobbySceneManager>();
+        manager._LogoutTransition._Scenes = manager._LostConnectionTransition._Scenes = new[] { "Login" };
+        manager._EnterRoomTransition._Scenes = new[] { "Game2P" };
+        manager._EnterRoom3PTransition._Scenes = new[] { "Game3P" };
+        manager._EnterRoom4PTransition._Scenes = new[] { "Game4P" };
+        new GameObject("LocalServer").AddComponent<PointToLocalServer>();
+        var sfsManager = new GameObject("SFSManager").AddComponent<SFSManagerView>();
+
+        var room = new GameObject("Room").AddComponent<RoomView>();
+        var l = Labels(room, "Name", "Creator", "Players", "Points", "Type");
+        room.labelName = l[0]; room.labelPlayerName = l[1]; room.labelNbPlayers = l[2]; room.labelPoints = l[3]; room.labelType = l[4];
+        EngineHost.RegisterAsset("Room", room.gameObject);
+        EngineHost.RegisterAsset("LeaderboardPlayer", LeaderboardRow(null, "LeaderboardPlayer").gameObject);
+
+        scene.Main = new GameObject("Main").AddComponent<LobbyManagerView>();
+        scene.Main._sfsManager = sfsManager;
+        scene.User = Add<UserView>(scene.Main, "User");
+        scene.User.username = Add<UILabel>(scene.User, "Name");
+        scene.User.rank = Add<UILabel>(scene.User, "Rank");
+        scene.User.avatar = Add<UI2DSprite>(scene.User, "Avatar");
+        scene.Main._user = scene.User;
+        scene.Rooms = Add<RoomListView>(scene.Main, "Rooms");
+        scene.Rooms.grid = Add<UIGrid>(scene.Rooms, "Grid");
+        scene.Main._roomList = scene.Rooms;
+
+        scene.Create = Add<WindowCreateView>(scene.Main, "CreateWindow");
+        var c = scene.Create;
+        c.manager = scene.Main;
+        scene.GameName = Input(c, "GameName");
+        c.gameName = scene.GameName.label;
+        var t = new List<UIToggle>();
+        foreach (var name in new[] { "2", "3", "4", "Complex", "Private", "21", "41", "5" }) t.Add(Add<UIToggle>(c, name));
+        c.check2 = t[0]; c.check3 = t[1]; c.check4 = t[2]; c.isComplex = t[3]; c.isPrivate = t[4]; c.check21 = t[5]; c.check41 = t[6]; c.check5 = t[7];
+        c.passwordForm = new GameObject("PasswordForm");
+        c.passwordForm.transform.parent = c.transform;
+        scene.Password = Input(c.passwordForm.transform, "Password");
+        c.password = scene.Password.label;
+        c.error = Add<UILabel>(c, "Error");
+        scene.Main._createWindow = c;
+
+        scene.Leaderboard = Add<LeaderboardView>(scene.Main, "Leaderboard");
+        scene.Leaderboard.grid = Add<UIGrid>(scene.Leaderboard, "Grid");
+        scene.Leaderboard._playersContainer = scene.Leaderboard.grid.transform;
+        var top3 = new GameObject("Top3").transform;
+        top3.parent = scene.Leaderboard.transform;
+        scene.Leaderboard._top3Container = top3;
+        scene.Leaderboard._top3SceneFirst = true;
+        scene.Top3 = new[] { LeaderboardRow(top3, "First"), LeaderboardRow(top3, "Second"), LeaderboardRow(top3, "Third") };
+        scene.Main._leaderboard = scene.Leaderboard;
+
+        scene.PopUp = new GameObject("PopUpPassword").AddComponent<PopUpPassword>();
+        scene.PopUp.popup = new GameObject("Popup");
+        scene.PopUp.popup.transform.parent = scene.PopUp.transform;
+        scene.PopUp.password = Input(scene.PopUp.popup.transform, "Password");
+        scene.PopUp.error = Add<UILabel>(scene.PopUp.popup.transform, "Error");
+        return Lobby = scene;
+    }
+
+    /// <summary>Loads the login scene and waits until the client is a guest in zone "SignUp".</summary>
+    protected LoginScene StartGame()
+    {
+        LoginScene scene = null;
+        EngineHost.RegisterScene("Login", () => scene = BuildLoginScene());
+        EngineHost.RegisterScene("Lobby", () => BuildLobbyScene());
+        foreach (var game in new[] { "Game2P", "Game3P", "Game4P" })
+            EngineHost.RegisterScene(game, () => new GameObject(game).AddComponent<GameSceneManager>());
+        EngineHost.LoadScene("Login");
+        RunUntil(() => SFSManagerController.smartFox.CurrentZone == "SignUp");
+        return scene;
+    }
+
+
+    /// <summary>Logs a player in through the login screen and waits until the lobby has started.</summary>
+    protected LobbyScene EnterLobby(string name, int avatar = 0)
+    {
+        if (server.GetAccount(name) == null) server.AddAccount(name, "pw", avatar);
+        var scene = StartGame();
+        scene.Login.username.value = name;
+        scene.Login.password.value = "pw";
+        scene.Login.ExecuteLogin();
+        RunUntil(() => GameManager.ActiveSceneManager is LobbySceneManager);
+        EngineHost.RunFrame();
+        return Lobby;
+    }
+}
