@@ -43,14 +43,14 @@ public class EndRoundView : EndRoundViewViewBase
 	}
 
 	/// <summary>
-	/// Every state other than EndGameRound hides this panel.
+	/// Every state other than EndRound hides this panel.
 	/// </summary>
 	public override void stateChanged (GameState value)
 	{
 		base.stateChanged (value);
 
 
-		if (value == GameState.EndGameRound) {
+		if (value == GameState.EndRound) {
 			this.Show ();
 		} else {
 			this.Hide ();

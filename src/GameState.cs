@@ -8,7 +8,6 @@ public enum GameState
     Playing,
     WaitingOtherPlayer,
     EndRound,
-    EndGameRound,
     EndGame,
     Over,
     Disrupted

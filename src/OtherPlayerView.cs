@@ -43,7 +43,7 @@ public class OtherPlayerView : OtherPlayerViewViewBase
 
 		Debug.Log ("+++++++++ cardsAdded = "+item);
 
-		if(_aCards.Count <= Player.cards.Count){
+		if(Player.cards.Count <= _aCards.Count){
 			_aCards.ElementAt (Player.cards.Count - 1).GetComponent<CardView>().Card = item.Card;
 		}
 

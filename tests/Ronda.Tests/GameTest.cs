@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using Sfs2X;
 using Sfs2X.Core;
+using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using Sfs2X.Util;
 using System.Threading;
@@ -21,7 +22,8 @@ public abstract partial class GameTest : IDisposable
 {
     public const string Host = "127.0.0.1";
     protected readonly SFSServer server;
-    protected WebServices.RankingServices ranking;
+    protected readonly WebServices.RankingServices ranking;
+    protected readonly List<Request> requests = new List<Request>();
     static readonly List<RemotePlayer> others = new List<RemotePlayer>();
 
     protected GameTest()
@@ -31,6 +33,10 @@ public abstract partial class GameTest : IDisposable
         SFSManagerController.smartFox = null;
         server = new SFSServer(Host, 9933);
         server.Start();
+        ranking = new WebServices.RankingServices(server, 9934);
+        ranking.Start();
+        SFSManagerController.HOST = ranking.Host;
+        server.RoomExtensionHandler = (user, room, cmd, data) => { lock (requests) requests.Add(new Request { User = user, Cmd = cmd, Data = data }); };
     }
 
     public virtual void Dispose()
@@ -40,7 +46,7 @@ public abstract partial class GameTest : IDisposable
         foreach (var other in others) other.Sfs.Disconnect();
         others.Clear();
         EngineHost.Reset();
-        if (ranking != null) ranking.Dispose();
+        ranking.Dispose();
         server.Dispose();
         Assert.Empty(errors);
     }
@@ -58,12 +64,43 @@ public abstract partial class GameTest : IDisposable
         }
     }
 
-    /// <summary>Starts the ranking services stand-in and points the client's HOST at it.</summary>
-    protected void StartRankingServices()
+    /// <summary>A request that a client sent to a room's extension: the test plays the game server's part.</summary>
+    protected class Request
     {
-        ranking = new WebServices.RankingServices(server, 9934);
-        ranking.Start();
-        SFSManagerController.HOST = ranking.Host;
+        public ServerUser User;
+        public string Cmd;
+        public SFSObject Data;
+    }
+
+    /// <summary>Waits for the next request of that command from that player, and takes it.</summary>
+    protected Request Expect(string cmd, string from)
+    {
+        Request found = null;
+        RunUntil(() => { lock (requests) found = requests.FirstOrDefault(r => r.Cmd == cmd && r.User.Name == from); return found != null; });
+        lock (requests) requests.Remove(found);
+        return found;
+    }
+
+    protected int Requests(string cmd) { lock (requests) return requests.Count(r => r.Cmd == cmd); }
+
+    /// <summary>An extension response to a player of their room, its data given as key, value pairs.</summary>
+    protected void Reply(string to, string cmd, params object[] data)
+    {
+        var obj = new SFSObject();
+        for (int i = 0; i < data.Length; i += 2)
+        {
+            var key = (string)data[i];
+            switch (data[i + 1])
+            {
+                case int v: obj.PutInt(key, v); break;
+                case bool v: obj.PutBool(key, v); break;
+                case string v: obj.PutUtfString(key, v); break;
+                case int[] v: obj.PutIntArray(key, v); break;
+                case string[] v: obj.PutUtfStringArray(key, v); break;
+            }
+        }
+        var user = server.Users.Single(u => u.Name == to);
+        server.SendExtensionResponse(user, cmd, obj, user.Room);
     }
 
     /// <summary>Another player, on a client of their own, that the test drives.</summary>

@@ -28,7 +28,6 @@ public class LobbyTests : GameTest
     [Fact]
     public void UserPanelShowsNameAvatarAndRank()
     {
-        StartRankingServices();
         server.AddAccount("Zineb", "pw", 3, 50);
         var lobby = EnterLobby("Karim", 2);
 
@@ -158,7 +157,6 @@ public class LobbyTests : GameTest
     [Fact]
     public void LeaderboardShowsTheRowsAroundMyRankAndTheTop3AndSearches()
     {
-        StartRankingServices();
         for (int i = 1; i <= 25; i++) server.AddAccount("Joueur" + i.ToString("00"), "pw", 0, 1000 - i);
         var lobby = EnterLobby("Karim");
 

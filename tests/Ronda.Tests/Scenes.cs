@@ -168,14 +168,158 @@ public abstract partial class GameTest
         return Lobby = scene;
     }
 
+    /// <summary>The objects of a 2- or 3-player table that the tests act on; seat 0 is the local player.</summary>
+    protected class TableScene
+    {
+        public RondaGameManagerView Main;
+        public PlayerView Me;
+        public OtherPlayerView[] Others;
+        public PlayerInfoView[] Infos;
+        public PlayerEndRoundInfo[] EndRoundInfos;
+        public BoardView Board;
+        public TchatView Tchat;
+        public TurnsLeft TurnsLeft;
+        public EndRoundView EndRound;
+        public EndGameView EndGame;
+        public OtherQuitGame OtherQuit;
+    }
+
+    protected TableScene Table;
+
+    static GameObject Child(Component parent, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    static CardView Card(Component parent, string name, PlayerView player)
+    {
+        var card = Add<CardView>(parent, name);
+        card.cardSprite = Add<UISprite>(card, "Sprite");
+        card.btn = Add<UIButton>(card, "Button");
+        card.player = player;
+        return card;
+    }
+
+    static GameObject FilterButton(Component parent, string name)
+    {
+        var button = Child(parent, name);
+        Child(button.transform, "Active");
+        Child(button.transform, "Inactive");
+        return button;
+    }
+
+    PlayerInfoView Info(Component seat, string identifier)
+    {
+        var info = Add<PlayerInfoView>(seat, "Info");
+        info._identifier = identifier;
+        info.avatar = Add<UI2DSprite>(info, "Avatar");
+        var l = Labels(info, "Name", "Rank", "Points", "CardsWin");
+        info.playerName = l[0]; info.rank = l[1]; info.points = l[2]; info.cardsWin = l[3];
+        info.ronda = Add<UISprite>(info, "Ronda").gameObject;
+        info.tringa = Add<UISprite>(info, "Tringa").gameObject;
+        Child(info, "focus");
+        Add<UISprite>(info, "Timer");
+        return info;
+    }
+
+    /// <summary>A table for 2 or 3 players: RondaGameManagerView with its seats, board, chat and panels.</summary>
+    protected TableScene BuildTableScene(string name, int seats)
+    {
+        var scene = new TableScene();
+        var manager = new GameObject(name).AddComponent<GameSceneManager>();
+        manager._RoomQuitedTransition._Scenes = new[] { "Lobby" };
+        manager._LogoutTransition._Scenes = manager._LostConnectionTransition._Scenes = new[] { "Login" };
+        new GameObject("LocalServer").AddComponent<PointToLocalServer>();
+        var sfsManager = new GameObject("SFSManager").AddComponent<SFSManagerView>();
+
+        var card = Card(null, "Card", null);
+        EngineHost.RegisterAsset("Card", card.gameObject);
+
+        scene.Main = new GameObject("Main").AddComponent<RondaGameManagerView>();
+        scene.Main._sfsManager = sfsManager;
+        scene.Main._isFirstTurn = true;
+        scene.Main._playersSceneFirst = true;
+        scene.Main.announce = Add<UILabel>(null, "Announces");
+        var players = Child(scene.Main, "Players").transform;
+        scene.Main._playersContainer = players;
+
+        scene.Me = Add<PlayerView>(players, "Seat0");
+        scene.Me._identifier = "Seat0";
+        scene.Me._playerID = -1;
+        scene.Me._isConnected = true;
+        scene.Me.gameManager = scene.Main;
+        scene.Me.distribute = Child(scene.Me, "Distribute");
+        scene.Me.playAI = Child(scene.Me, "PlayAI");
+        scene.Me.yourturn = Child(scene.Me, "YourTurn");
+        scene.Me._cardsSceneFirst = true;
+        scene.Me.card1 = Card(scene.Me, "Card1", scene.Me).gameObject;
+        scene.Me.card2 = Card(scene.Me, "Card2", scene.Me).gameObject;
+        scene.Me.card3 = Card(scene.Me, "Card3", scene.Me).gameObject;
+        scene.Me.card4 = Card(scene.Me, "Card4", scene.Me).gameObject;
+        scene.Others = new OtherPlayerView[seats - 1];
+        for (int i = 1; i < seats; i++)
+        {
+            var other = scene.Others[i - 1] = Add<OtherPlayerView>(players, "Seat" + i);
+            other._identifier = "Seat" + i;
+            other._playerID = -1;
+            other._cardsSceneFirst = true;
+            var backs = new GameObject[4];
+            for (int b = 0; b < 4; b++)
+            {
+                var back = Card(other, "Back" + (b + 1), null);
+                back._isActive = true;
+                backs[b] = back.gameObject;
+            }
+            other.card1 = backs[0]; other.card2 = backs[1]; other.card3 = backs[2]; other.card4 = backs[3];
+        }
+        scene.Infos = new PlayerInfoView[seats];
+        for (int i = 0; i < seats; i++) scene.Infos[i] = Info(i == 0 ? (Component)scene.Me : scene.Others[i - 1], "Seat" + i);
+
+        scene.Board = Add<BoardView>(scene.Main, "Board");
+        scene.Board.container = Child(scene.Board, "Cards");
+        scene.Main._board = scene.Board;
+        scene.Tchat = Add<TchatView>(scene.Main, "Tchat");
+        var t = scene.Tchat;
+        t._showTchat = t._showGame = t._showInfo = true;
+        t.input = Input(t, "Input");
+        t.tchatWindow = Child(t, "Window");
+        t.textList = Add<UITextList>(t.tchatWindow.transform, "Text");
+        Add<UILabel>(t.tchatWindow.transform, "Title");
+        t.btnGame = FilterButton(t, "Game"); t.btnInfo = FilterButton(t, "Info"); t.btnTchat = FilterButton(t, "Tchat");
+        scene.Main._tchat = t;
+
+        scene.TurnsLeft = Add<TurnsLeft>(scene.Main, "TurnsLeft");
+        scene.TurnsLeft.label = Add<UILabel>(scene.TurnsLeft, "Label");
+        scene.EndRound = Add<EndRoundView>(scene.Main, "EndRound");
+        scene.EndRound.label = Add<UILabel>(scene.EndRound, "Label");
+        scene.EndRoundInfos = new PlayerEndRoundInfo[seats];
+        for (int i = 0; i < seats; i++)
+        {
+            var info = scene.EndRoundInfos[i] = Add<PlayerEndRoundInfo>(scene.EndRound, "Seat" + i);
+            info._identifier = "Seat" + i;
+            var l = Labels(info, "Name", "Points");
+            info.label = l[0]; info.labelPoints = l[1];
+            Add<UI2DSprite>(info, "avatar");
+        }
+        scene.EndGame = Add<EndGameView>(scene.Main, "EndGame");
+        scene.EndGame.label = Add<UILabel>(scene.EndGame, "Label");
+        scene.OtherQuit = Add<OtherQuitGame>(scene.Main, "OtherQuit");
+        var q = Labels(scene.OtherQuit, "Title", "Label");
+        scene.OtherQuit.titleLabel = q[0]; scene.OtherQuit.label = q[1];
+        return Table = scene;
+    }
+
     /// <summary>Loads the login scene and waits until the client is a guest in zone "SignUp".</summary>
     protected LoginScene StartGame()
     {
         LoginScene scene = null;
         EngineHost.RegisterScene("Login", () => scene = BuildLoginScene());
         EngineHost.RegisterScene("Lobby", () => BuildLobbyScene());
-        foreach (var game in new[] { "Game2P", "Game3P", "Game4P" })
-            EngineHost.RegisterScene(game, () => new GameObject(game).AddComponent<GameSceneManager>());
+        EngineHost.RegisterScene("Game2P", () => BuildTableScene("Game2P", 2));
+        EngineHost.RegisterScene("Game3P", () => BuildTableScene("Game3P", 3));
+        EngineHost.RegisterScene("Game4P", () => new GameObject("Game4P").AddComponent<GameSceneManager>());
         EngineHost.LoadScene("Login");
         RunUntil(() => SFSManagerController.smartFox.CurrentZone == "SignUp");
         return scene;
