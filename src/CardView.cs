@@ -133,7 +133,7 @@ public class CardView : CardViewViewBase {
 
         base.ExecutePlay();
         
-        if (player.Player.ParentRondaGameManager.whoseTurn != player.Player.playerID)
+        if (player.gameManager.RondaManager.whoseTurn != player.Player.playerID)
             return;
         player.ExecutePlayCard(Card);
         _isPlayed = true;

@@ -217,7 +217,7 @@ public class Ronda4PGameManagerController : Ronda4PGameManagerControllerBase
 				}
 				
 				
-				for(int i = 0; i < 3; i++) {
+				for(int i = 0; i < 4; i++) {
 					CardViewModel c = player.cards.ElementAt(i);
 					c.isActive = false;
 				}
@@ -319,6 +319,7 @@ public class Ronda4PGameManagerController : Ronda4PGameManagerControllerBase
 			case "newTurn":
 				Ronda4PGameManager.whoseTurn = dataObj.GetInt("turn");
 				for(int i = 0; i < 4; ++i) {
+					Ronda4PGameManager.players.ElementAt(i).isPlaying = false;
 					if(Ronda4PGameManager.players.ElementAt(i).playerID == Ronda4PGameManager.whoseTurn) {
 						player = Ronda4PGameManager.players.ElementAt(i);
 					}

@@ -168,20 +168,29 @@ public abstract partial class GameTest
         return Lobby = scene;
     }
 
-    /// <summary>The objects of a 2- or 3-player table that the tests act on; seat 0 is the local player.</summary>
+    /// <summary>The objects of a table that the tests act on; seat 0 is the local player.</summary>
     protected class TableScene
     {
-        public RondaGameManagerView Main;
+        public RondaManagerView Main;
+        public UILabel Announce;
         public PlayerView Me;
         public OtherPlayerView[] Others;
         public PlayerInfoView[] Infos;
-        public PlayerEndRoundInfo[] EndRoundInfos;
         public BoardView Board;
         public TchatView Tchat;
+        // 2 and 3 players
         public TurnsLeft TurnsLeft;
         public EndRoundView EndRound;
+        public PlayerEndRoundInfo[] EndRoundInfos;
         public EndGameView EndGame;
         public OtherQuitGame OtherQuit;
+        // 4 players
+        public EndRoundView4P EndRound4P;
+        public EndGameView4P EndGame4P;
+        public OtherQuitGame4P OtherQuit4P;
+
+        public RondaGameManagerViewModel Game { get { return ((RondaGameManagerView)Main).RondaGameManager; } }
+        public Ronda4PGameManagerViewModel Game4P { get { return ((Ronda4PGameManagerView)Main).Ronda4PGameManager; } }
     }
 
     protected TableScene Table;
@@ -224,7 +233,7 @@ public abstract partial class GameTest
         return info;
     }
 
-    /// <summary>A table for 2 or 3 players: RondaGameManagerView with its seats, board, chat and panels.</summary>
+    /// <summary>A table: RondaGameManagerView (2 or 3 seats) or Ronda4PGameManagerView (4 seats) with the seats, board, chat and panels.</summary>
     protected TableScene BuildTableScene(string name, int seats)
     {
         var scene = new TableScene();
@@ -237,13 +246,28 @@ public abstract partial class GameTest
         var card = Card(null, "Card", null);
         EngineHost.RegisterAsset("Card", card.gameObject);
 
-        scene.Main = new GameObject("Main").AddComponent<RondaGameManagerView>();
-        scene.Main._sfsManager = sfsManager;
-        scene.Main._isFirstTurn = true;
-        scene.Main._playersSceneFirst = true;
-        scene.Main.announce = Add<UILabel>(null, "Announces");
-        var players = Child(scene.Main, "Players").transform;
-        scene.Main._playersContainer = players;
+        Transform players;
+        if (seats == 4)
+        {
+            var main = new GameObject("Main").AddComponent<Ronda4PGameManagerView>();
+            main._sfsManager = sfsManager;
+            main._isFirstTurn = true;
+            main._playersSceneFirst = true;
+            players = Child(main, "Players").transform;
+            main._playersContainer = players;
+            scene.Main = main;
+        }
+        else
+        {
+            var main = new GameObject("Main").AddComponent<RondaGameManagerView>();
+            main._sfsManager = sfsManager;
+            main._isFirstTurn = true;
+            main._playersSceneFirst = true;
+            main.announce = scene.Announce = Add<UILabel>(null, "Announces");
+            players = Child(main, "Players").transform;
+            main._playersContainer = players;
+            scene.Main = main;
+        }
 
         scene.Me = Add<PlayerView>(players, "Seat0");
         scene.Me._identifier = "Seat0";
@@ -279,7 +303,6 @@ public abstract partial class GameTest
 
         scene.Board = Add<BoardView>(scene.Main, "Board");
         scene.Board.container = Child(scene.Board, "Cards");
-        scene.Main._board = scene.Board;
         scene.Tchat = Add<TchatView>(scene.Main, "Tchat");
         var t = scene.Tchat;
         t._showTchat = t._showGame = t._showInfo = true;
@@ -288,8 +311,22 @@ public abstract partial class GameTest
         t.textList = Add<UITextList>(t.tchatWindow.transform, "Text");
         Add<UILabel>(t.tchatWindow.transform, "Title");
         t.btnGame = FilterButton(t, "Game"); t.btnInfo = FilterButton(t, "Info"); t.btnTchat = FilterButton(t, "Tchat");
-        scene.Main._tchat = t;
 
+        if (seats == 4)
+        {
+            var main = (Ronda4PGameManagerView)scene.Main;
+            main._board = scene.Board;
+            main._tchat = t;
+            scene.EndRound4P = Add<EndRoundView4P>(main, "EndRound");
+            scene.EndRound4P.label = Add<UILabel>(scene.EndRound4P, "Label");
+            scene.EndGame4P = Add<EndGameView4P>(main, "EndGame");
+            scene.EndGame4P.label = Add<UILabel>(scene.EndGame4P, "Label");
+            scene.OtherQuit4P = Add<OtherQuitGame4P>(main, "OtherQuit");
+            scene.OtherQuit4P.label = Add<UILabel>(scene.OtherQuit4P, "Label");
+            return Table = scene;
+        }
+        ((RondaGameManagerView)scene.Main)._board = scene.Board;
+        ((RondaGameManagerView)scene.Main)._tchat = t;
         scene.TurnsLeft = Add<TurnsLeft>(scene.Main, "TurnsLeft");
         scene.TurnsLeft.label = Add<UILabel>(scene.TurnsLeft, "Label");
         scene.EndRound = Add<EndRoundView>(scene.Main, "EndRound");
@@ -319,7 +356,7 @@ public abstract partial class GameTest
         EngineHost.RegisterScene("Lobby", () => BuildLobbyScene());
         EngineHost.RegisterScene("Game2P", () => BuildTableScene("Game2P", 2));
         EngineHost.RegisterScene("Game3P", () => BuildTableScene("Game3P", 3));
-        EngineHost.RegisterScene("Game4P", () => new GameObject("Game4P").AddComponent<GameSceneManager>());
+        EngineHost.RegisterScene("Game4P", () => BuildTableScene("Game4P", 4));
         EngineHost.LoadScene("Login");
         RunUntil(() => SFSManagerController.smartFox.CurrentZone == "SignUp");
         return scene;

@@ -5,14 +5,14 @@ using Sfs2X.Entities.Variables;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The online table for 2 and 3 players; the test plays the game server's part.</summary>
-public class TableTests : GameTest
+/// <summary>Karim at Ali's table, reached from the lobby; the test plays the game server's part.</summary>
+public abstract class TableTestBase : GameTest
 {
-    RemotePlayer ali;
-    int me, opponent;
+    protected RemotePlayer ali;
+    protected int me, opponent;
 
     /// <summary>Karim joins Ali's table from the lobby and the table scene sends "ready".</summary>
-    TableScene SitAtTable(int seats)
+    protected TableScene SitAtTable(int seats)
     {
         var lobby = EnterLobby("Karim", 1);
         ali = OtherPlayer("Ali");
@@ -31,12 +31,18 @@ public class TableTests : GameTest
         return Table;
     }
 
+    protected static string[] ChatLines(TableScene table) { return table.Tchat.textList.lines.ToArray(); }
+}
+
+/// <summary>The online table for 2 and 3 players.</summary>
+public class TableTests : TableTestBase
+{
     TableScene SeatedAtTwo(bool myTurn)
     {
         var table = SitAtTable(2);
         Reply("Karim", "readySelf", "id", me, "playerName", "Karim", "whoseTurn", myTurn ? me : opponent,
             "ids", new[] { opponent, me }, "names", new[] { "Ali", "Karim" }, "avatars", new[] { 3, 1 });
-        RunUntil(() => table.Main.RondaGameManager.players.First().playerName == "Karim");
+        RunUntil(() => table.Game.players.First().playerName == "Karim");
         return table;
     }
 
@@ -45,15 +51,13 @@ public class TableTests : GameTest
     {
         var table = SeatedAtTwo(true);
         Reply("Karim", "start", "t", me);
-        RunUntil(() => table.Main.RondaGameManager.state == GameState.Playing);
+        RunUntil(() => table.Game.state == GameState.Playing);
         Reply("Karim", "updateCards", "player", me, "card1", hand[0], "card2", hand[1], "card3", hand[2]);
         Reply("Karim", "newTurn", "turn", me);
         RunUntil(() => table.Me.Player.totalCards == 3);
         EngineHost.RunFrame();
         return table;
     }
-
-    string[] ChatLines(TableScene table) { return table.Tchat.textList.lines.ToArray(); }
 
     [Fact]
     public void TakingASeatShowsMeFirstThenTheOthersAsTheyComeReady()
@@ -79,9 +83,9 @@ public class TableTests : GameTest
         var table = SitAtTable(3);
         Reply("Karim", "readySelf", "id", me, "playerName", "Karim", "whoseTurn", 5,
             "ids", new[] { 5, me, 9 }, "names", new[] { "A", "Karim", "C" }, "avatars", new[] { 0, 1, 2 });
-        RunUntil(() => table.Main.RondaGameManager.players.First().playerName == "Karim");
-        Assert.Equal(new[] { me, 9, 5 }, table.Main.RondaGameManager.players.Select(p => p.playerID));
-        Assert.Equal(new[] { "Karim", "C", "A" }, table.Main.RondaGameManager.players.Select(p => p.playerName));
+        RunUntil(() => table.Game.players.First().playerName == "Karim");
+        Assert.Equal(new[] { me, 9, 5 }, table.Game.players.Select(p => p.playerID));
+        Assert.Equal(new[] { "Karim", "C", "A" }, table.Game.players.Select(p => p.playerName));
     }
 
     [Fact]
@@ -102,7 +106,7 @@ public class TableTests : GameTest
         Reply("Karim", "canStart");
         Expect("startGame", "Karim");
         Reply("Karim", "start", "t", opponent);
-        RunUntil(() => table.Main.RondaGameManager.whoseTurn == opponent);
+        RunUntil(() => table.Game.whoseTurn == opponent);
         EngineHost.RunFrame();
 
         Assert.Equal(0, Requests("startGame"));
@@ -115,7 +119,7 @@ public class TableTests : GameTest
     {
         var table = SeatedAtTwo(true);
         Reply("Karim", "start", "t", me);
-        RunUntil(() => table.Main.RondaGameManager.state == GameState.Playing);
+        RunUntil(() => table.Game.state == GameState.Playing);
         EngineHost.RunFrame();
         Assert.True(table.Me.distribute.activeSelf);
 
@@ -141,10 +145,10 @@ public class TableTests : GameTest
 
         table.Me.card1.GetComponent<CardView>().ExecutePlay();
         Reply("Karim", "newTurn", "turn", opponent);
-        RunUntil(() => table.Main.RondaGameManager.whoseTurn == opponent);
+        RunUntil(() => table.Game.whoseTurn == opponent);
         table.Me.card1.GetComponent<CardView>().ExecutePlay();
         Reply("Karim", "newTurn", "turn", me);
-        RunUntil(() => table.Main.RondaGameManager.whoseTurn == me);
+        RunUntil(() => table.Game.whoseTurn == me);
         table.Me.card3.GetComponent<CardView>().ExecutePlay();
         Assert.Equal(2, Expect("playCard", "Karim").Data.GetInt("value") + 1 - 8);
         Assert.Equal(0, Requests("playCard"));
@@ -178,11 +182,11 @@ public class TableTests : GameTest
         var table = Dealt(new[] { 0, 2 }, new[] { 3, 7 }, new[] { 1, 9 });
         Reply("Karim", "updateBoard", "lastPlayer", -1, "playerName", "", "turnsLeft", 4,
             "card1", new[] { 0, 0 }, "card2", new[] { 1, 1 }, "card3", new[] { 2, 2 });
-        RunUntil(() => table.Main.RondaGameManager.board.cards.Count == 3);
+        RunUntil(() => table.Game.board.cards.Count == 3);
         Reply("Karim", "updateBoard", "lastPlayer", me, "playerName", "Karim", "lastCard", new[] { 3, 1 }, "turnsLeft", 4,
             "card1", new[] { 0, 0 }, "card2", new[] { 3, 5 });
-        RunUntil(() => table.Main.RondaGameManager.board.cards.Count == 2);
-        Assert.Equal(new[] { "1/1", "4/6" }, table.Main.RondaGameManager.board.cards.Select(c => c.family + "/" + c.value));
+        RunUntil(() => table.Game.board.cards.Count == 2);
+        Assert.Equal(new[] { "1/1", "4/6" }, table.Game.board.cards.Select(c => c.family + "/" + c.value));
     }
 
     [Fact]
@@ -190,15 +194,15 @@ public class TableTests : GameTest
     {
         var table = Dealt(new[] { 0, 2 }, new[] { 3, 7 }, new[] { 1, 9 });
         Reply("Karim", "playerCombo", "playerName", "Ali", "combo", 2);
-        RunUntil(() => table.Main.announce.text == "Bkhamsa");
+        RunUntil(() => table.Announce.text == "Bkhamsa");
         EngineHost.Run(0.5f);
-        Assert.Equal(140, table.Main.announce.transform.localPosition.y);
+        Assert.Equal(140, table.Announce.transform.localPosition.y);
         Assert.Contains("[f8ffaf]Ali" + Localization.Get("PlayerDo") + "Bkhamsa", ChatLines(table));
 
         Reply("Karim", "missa", "playerName", "Ali");
-        RunUntil(() => table.Main.announce.text == "Missa");
+        RunUntil(() => table.Announce.text == "Missa");
         EngineHost.Run(3f);
-        Assert.Equal(120, table.Main.announce.transform.localPosition.y);
+        Assert.Equal(120, table.Announce.transform.localPosition.y);
     }
 
     [Fact]
@@ -219,7 +223,7 @@ public class TableTests : GameTest
         var table = Dealt(new[] { 0, 2 }, new[] { 3, 7 }, new[] { 1, 9 });
         Reply("Karim", "updatePoints", "player", me, "points", 4, "cardsWin", 22);
         Reply("Karim", "endRound", "turn", opponent);
-        RunUntil(() => table.Main.RondaGameManager.state == GameState.EndRound);
+        RunUntil(() => table.Game.state == GameState.EndRound);
 
         Assert.True(table.EndRound.gameObject.activeSelf);
         Assert.Equal("Ali doit distribuer", table.EndRound.label.text);
@@ -233,7 +237,7 @@ public class TableTests : GameTest
         var table = Dealt(new[] { 0, 2 }, new[] { 3, 7 }, new[] { 1, 9 });
         Reply("Karim", "updatePoints", "player", opponent, "points", 23, "cardsWin", 30);
         Reply("Karim", "endGame");
-        RunUntil(() => table.Main.RondaGameManager.state == GameState.EndGame);
+        RunUntil(() => table.Game.state == GameState.EndGame);
 
         Assert.True(table.EndGame.gameObject.activeSelf);
         Assert.Equal("Ali" + Localization.Get("PlayerWin"), table.EndGame.label.text);
@@ -244,7 +248,7 @@ public class TableTests : GameTest
     {
         var table = SeatedAtTwo(false);
         ali.Sfs.Send(new LeaveRoomRequest());
-        RunUntil(() => table.Main.RondaGameManager.players.ElementAt(1).playerID == -1);
+        RunUntil(() => table.Game.players.ElementAt(1).playerID == -1);
         Assert.Equal("", table.Infos[1].playerName.text);
     }
 
@@ -254,7 +258,7 @@ public class TableTests : GameTest
         var table = Dealt(new[] { 0, 2 }, new[] { 3, 7 }, new[] { 1, 9 });
         ali.Sfs.Send(new LeaveRoomRequest());
         Reply("Karim", "stop", "player", opponent);
-        RunUntil(() => table.Main.RondaGameManager.state == GameState.Disrupted);
+        RunUntil(() => table.Game.state == GameState.Disrupted);
         EngineHost.Run(0.2f);
 
         Assert.True(table.OtherQuit.gameObject.activeSelf);
@@ -267,8 +271,8 @@ public class TableTests : GameTest
     {
         var table = SeatedAtTwo(false);
         Reply("Karim", "playerLeft", "player", opponent);
-        RunUntil(() => table.Main.RondaGameManager.players.ElementAt(1).playerID == -1);
-        Assert.False(table.Main.RondaGameManager.players.ElementAt(1).isConnected);
+        RunUntil(() => table.Game.players.ElementAt(1).playerID == -1);
+        Assert.False(table.Game.players.ElementAt(1).isConnected);
     }
 
     [Fact]
