@@ -101,6 +101,12 @@ public abstract class ViewBase : MonoBehaviour
 
     void OnDestroy() { Unbind(); }
 
+    /// <summary>Binds an awake view now, ahead of its Start (a view adopted scene-first may be hidden before it starts).</summary>
+    internal void BindIfAwake()
+    {
+        if (awoken && !_bound) BindAll();
+    }
+
     void BindAll()
     {
         _bound = true;
@@ -194,9 +200,9 @@ public static class ViewBindingExtensions
 
 /// <summary>
 /// Keeps views in step with a collection. Configured after creation; it starts once the view's Bind
-/// has returned: scene-first adopts the child views in hierarchy order and adds their view models,
-/// model-first creates a view for each item; then each add creates a view and each removal calls
-/// the remove handler.
+/// has returned: scene-first adopts the child views in hierarchy order, adds their view models and
+/// binds the adopted views that are awake; model-first creates a view for each item; then each add
+/// creates a view and each removal calls the remove handler.
 /// </summary>
 public class ModelViewModelCollectionBinding : IDisposable
 {
@@ -226,12 +232,14 @@ public class ModelViewModelCollectionBinding : IDisposable
         _started = true;
         if (_viewFirst)
         {
-            foreach (var view in SceneViews(_parent != null ? _parent : _view.transform))
+            var adopted = SceneViews(_parent != null ? _parent : _view.transform).ToList();
+            foreach (var view in adopted)
             {
                 var vm = view.ViewModelObject;
                 if (!_collection.Items.Contains(vm)) _collection.AddItem(vm);
                 Added(vm, view);
             }
+            foreach (var view in adopted) view.BindIfAwake();
         }
         else
         {
