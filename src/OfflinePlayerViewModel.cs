@@ -354,6 +354,7 @@ public class OfflinePlayerViewModel : ViewModel
 	{
 		removeRondaTringa ();
 		int repeatedIndex = 1;
+		int pairValue = -1;
 		for(int i = 0; i < cards.Count; i++)
 		{
 			for (int j = 0; j < cards.Count; j++)
@@ -364,7 +365,7 @@ public class OfflinePlayerViewModel : ViewModel
 						rondaValue = cards.ElementAt(i).value;
 					else if( cards.ElementAt(i).value > rondaValue)
 						rondaValue = cards.ElementAt(i).value;
-					if( repeatedIndex == 3 )
+					if( repeatedIndex == 2 )
 						tringaValue = cards.ElementAt(i).value;
 					
 					repeatedIndex ++;
@@ -373,9 +374,10 @@ public class OfflinePlayerViewModel : ViewModel
 			if(repeatedIndex == 2 && !hasRonda)
 			{
 				hasRonda = true;
+				pairValue = cards.ElementAt(i).value;
 				tringaValue = -1;
 			}
-			else if(repeatedIndex == 2)
+			else if(repeatedIndex == 2 && cards.ElementAt(i).value != pairValue)
 			{
 				hasRonda2 = true;
 				tringaValue = -1;

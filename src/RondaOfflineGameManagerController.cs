@@ -225,7 +225,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
                 {
                     if (_vm.players.ElementAt(actualRonda).hasTringa == true && _vm.players.ElementAt(m).tringaValue > _vm.players.ElementAt(actualRonda).tringaValue)
                         actualRonda = m;
-                    else
+                    else if (_vm.players.ElementAt(actualRonda).hasTringa == false)
                         actualRonda = m;
                 }
             }

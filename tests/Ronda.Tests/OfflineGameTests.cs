@@ -113,6 +113,19 @@ public class OfflineGameTests : OfflineTest
     }
 
     [Fact]
+    public void ARondaAndATringaShowTheirBadgesAndTheTringaTakesTheirPoints()
+    {
+        Open(2);
+        Deal(SeedFor(2, h => Held(h[0], 2) > 0 && Held(h[1], 3) > 0));
+
+        Assert.True(scene.Seats[0].ronda.activeSelf);
+        Assert.False(scene.Seats[0].tringa.activeSelf);
+        Assert.True(scene.Seats[1].tringa.activeSelf);
+        Assert.False(scene.Seats[1].ronda.activeSelf);
+        Assert.Equal(new[] { 0, 6 }, new[] { Player(0).pointsFromRondaTringa, Player(1).pointsFromRondaTringa });
+    }
+
+    [Fact]
     public void TheHumanPlaysByClickingACardOnItsTurnOnly()
     {
         Open(2);
@@ -197,6 +210,23 @@ public class OfflineGameTests : OfflineTest
 
         Assert.Equal(new[] { 1, 2, 3, 0 }, turns.Select(p => Game.players.ToList().IndexOf(p)));
         Assert.Equal(new[] { true, false, false, false }, scene.Seats.Select(s => s.focus.activeSelf));
+    }
+
+    [Fact]
+    public void TheRondaPointsAreAddedAtTheEndOfTheHand()
+    {
+        Open(2);
+        Deal(SeedFor(2, h => Held(h[1], 2) > 0 && Held(h[0], 2) + Held(h[0], 3) == 0));
+        SetHand(0, 7);
+        SetHand(1, 9);
+        SetBoard(1);
+
+        Play(1, 9);
+        Assert.Equal("0 points", scene.Seats[1].points.text);
+        Play(0, 7);
+
+        Assert.Equal("1 points", scene.Seats[1].points.text);
+        Assert.Equal("0 points", scene.Seats[0].points.text);
     }
 
     [Fact]

@@ -63,4 +63,50 @@ public class OfflineRulesTests : OfflineTest
         Assert.Equal(matches + 1, Player(payee).cardsWin.Count);
     }
 
+    [Theory]
+    [InlineData(new[] { 5, 2, 5 }, true, false, 5, false, -1)]
+    [InlineData(new[] { 5, 9, 5, 9 }, true, true, 9, false, -1)]
+    [InlineData(new[] { 7, 7, 7 }, false, false, -1, true, 7)]
+    [InlineData(new[] { 1, 2, 3 }, false, false, -1, false, -1)]
+    public void AHandHoldsARondaTwoRondasOrATringa(int[] hand, bool ronda, bool ronda2, int rondaValue, bool tringa, int tringaValue)
+    {
+        var player = new OfflinePlayerViewModel();
+        foreach (int v in hand) player.cards.Add(new OfflineCardViewModel { value = v, isActive = true });
+
+        player.CheckForRondaTringa();
+
+        Assert.Equal(new object[] { ronda, ronda2, rondaValue, tringa, tringaValue },
+            new object[] { player.hasRonda, player.hasRonda2, player.rondaValue, player.hasTringa, player.tringaValue });
+    }
+
+    static bool Plain(int[][] hands, params int[] holders)
+    {
+        return Enumerable.Range(0, hands.Length).All(i => holders.Contains(i) || Held(hands[i], 2) + Held(hands[i], 3) == 0);
+    }
+
+    public static IEnumerable<object[]> Awards()
+    {
+        Func<int[][], bool> oneRonda = h => Held(h[0], 2) > 0 && Plain(h, 0);
+        Func<int[][], bool> higherRonda = h => Held(h[1], 2) > 0 && Held(h[3], 2) > Held(h[1], 2) && Plain(h, 1, 3);
+        Func<int[][], bool> tringaOverRonda = h => Held(h[0], 2) > 0 && Held(h[2], 3) > 0 && Plain(h, 0, 2);
+        Func<int[][], bool> higherTringa = h => Held(h[1], 3) > Held(h[2], 3) && Held(h[2], 3) > 0 && Plain(h, 1, 2);
+        Func<int[][], bool> equalRondas = h => Held(h[0], 2) > 0 && Held(h[1], 2) == Held(h[0], 2) && Plain(h, 0, 1);
+        yield return new object[] { "one Ronda", false, oneRonda, new[] { 1, 0, 0, 0 } };
+        yield return new object[] { "the higher of two Rondas", false, higherRonda, new[] { 0, 0, 0, 2 } };
+        yield return new object[] { "a Tringa over a Ronda", false, tringaOverRonda, new[] { 0, 0, 6, 0 } };
+        yield return new object[] { "the higher of two Tringas", true, higherTringa, new[] { 0, 10, 0, 0 } };
+        yield return new object[] { "two equal Rondas share", false, equalRondas, new[] { 1, 1, 0, 0 } };
+    }
+
+    /// <summary>The best Ronda or Tringa of the deal takes the value of all those announced; equal Rondas share it.</summary>
+    [Theory]
+    [MemberData(nameof(Awards))]
+    public void TheBestRondaOrTringaTakesThePointsOfAll(string deal, bool complex, Func<int[][], bool> hands, int[] expected)
+    {
+        Open(4, complex);
+        Deal(SeedFor(4, hands, complex));
+
+        Assert.True(expected.SequenceEqual(Enumerable.Range(0, 4).Select(i => Player(i).pointsFromRondaTringa)), deal);
+    }
+
 }
