@@ -320,6 +320,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             }
             if(_vm.deck.cards.Count <= 0)
             {
+                OfflineBoardController.HandleNewTurn();
                 OfflineBoardController.GiveAllToLastWinner();
                 for (int i = 0; i < _vm.players.Count; i++)
                 {
@@ -344,7 +345,6 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
                 }
                 else
                 {
-                    OfflineBoardController.HandleNewTurn();
                     NextRound();
                     _vm.state = GameState.EndRound;
                     RestartGame();

@@ -109,4 +109,37 @@ public class OfflineRulesTests : OfflineTest
         Assert.True(expected.SequenceEqual(Enumerable.Range(0, 4).Select(i => Player(i).pointsFromRondaTringa)), deal);
     }
 
+    /// <summary>The last hand of a round on a 2-player table; the human holds these points and captured cards.</summary>
+    void LastHand(int humanPoints, int humanCards, int[] human, int[] computer, params int[] board)
+    {
+        LastHand(new[] { human, computer }, board);
+        Player(0).points = humanPoints;
+        for (int i = 0; i < humanCards; i++) Player(0).cardsWin.Add(new OfflineCardViewModel { value = 1 });
+    }
+
+    [Fact]
+    public void AtTheEndOfARoundEachCardPastTheLimitIsAPointTheLastCaptureIncluded()
+    {
+        LastHand(0, 19, new[] { 4 }, new[] { 9 }, 4);
+
+        Play(1, 9);
+        Play(0, 4);
+
+        Assert.Equal(2, Player(0).points);
+        Assert.Equal(0, Player(1).points);
+        Assert.True(scene.EndRound.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheGameIsWonByTheHighestScoreReachingThePointsToWin()
+    {
+        LastHand(20, 20, new[] { 4 }, new[] { 6 }, 4, 5);
+        Player(1).points = 21;
+
+        Play(1, 6);
+        Play(0, 4);
+
+        Assert.Equal(GameState.EndGame, Game.state);
+        Assert.Same(Player(0), Game.winner);
+    }
 }
