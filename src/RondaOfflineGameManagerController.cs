@@ -166,7 +166,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             _waitTurn.StopCoroutine("Wait");
         if(isRunningAutoDistribute)
         {
-            _autoDistribute.StopCoroutine("AutoDistribute");
+            _autoDistribute.StopCoroutine("Distribute");
             isRunningAutoDistribute = false;
         }
         Debug.Log(_waitTurn);

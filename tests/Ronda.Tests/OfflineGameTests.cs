@@ -252,6 +252,23 @@ public class OfflineGameTests : OfflineTest
     }
 
     [Fact]
+    public void TheNextDealerPressingDistributeBeforeTheAutomaticDealDealsOnce()
+    {
+        LastHand(new[] { new[] { 4 }, new[] { 9 } }, 4);
+        Game.whoDistributeRound = Player(1);
+        Play(1, 9);
+        Play(0, 4);
+        EngineHost.RunFrame();
+        Assert.True(scene.Seats[0].distribute.activeSelf);
+
+        scene.Table.ExecuteDistribute();
+        EngineHost.Run(3f);
+
+        Assert.Equal(30, Game.deck.cards.Count);
+        Assert.Equal("5", scene.Table.turnLeft.text);
+    }
+
+    [Fact]
     public void TheEndOfTheGameShowsTheWinner()
     {
         LastHand(new[] { new[] { 2 }, new[] { 4 }, new[] { 6 }, new[] { 8 } }, 4, 9);
