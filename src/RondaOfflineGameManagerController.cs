@@ -113,6 +113,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             _vm.turnsLeft = (int)Mathf.Ceil(_vm.deck.cards.Count / (_vm.players.Count * 4f));
         }
         _vm.whoDistributeRound = _vm.players.ElementAt(0);
+        _vm.whoseTurn = _vm.whoDistributeRound;
     }
 
     public override void QuitGame()

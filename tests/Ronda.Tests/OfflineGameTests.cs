@@ -288,6 +288,27 @@ public class OfflineGameTests : OfflineTest
     }
 
     [Fact]
+    public void ANewGameClearsTheTableAndTheHumanDealsAgain()
+    {
+        LastHand(new[] { new[] { 4 }, new[] { 9, 3 } }, 4);
+        Player(0).points = 25;
+        Play(1, 9);
+        Play(0, 4);
+        Play(1, 3);
+        Assert.Equal(GameState.EndGame, Game.state);
+
+        scene.EndGame.ExecuteResetGame();
+        EngineHost.RunFrame();
+
+        Assert.Equal(new[] { "0 points", "0 points" }, scene.Seats.Select(s => s.points.text));
+        Assert.Equal("0 cartes", scene.Seats[0].cardsWin.text);
+        Assert.Empty(Game.board.cards);
+        Assert.True(scene.Seats[0].distribute.activeSelf);
+        Deal();
+        Assert.All(scene.Seats, seat => Assert.Equal(3, Shown(seat).Length));
+    }
+
+    [Fact]
     public void QuittingTheTableGoesBackToTheLoginScene()
     {
         EngineHost.LoadScene("Login");
