@@ -113,6 +113,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             _vm.turnsLeft = (int)Mathf.Ceil(_vm.deck.cards.Count / (_vm.players.Count * 4f));
         }
         _vm.whoDistributeRound = _vm.players.ElementAt(0);
+        _vm.whoseTurn = _vm.whoDistributeRound;
     }
 
     public override void QuitGame()
@@ -166,7 +167,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             _waitTurn.StopCoroutine("Wait");
         if(isRunningAutoDistribute)
         {
-            _autoDistribute.StopCoroutine("AutoDistribute");
+            _autoDistribute.StopCoroutine("Distribute");
             isRunningAutoDistribute = false;
         }
         Debug.Log(_waitTurn);
@@ -225,7 +226,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
                 {
                     if (_vm.players.ElementAt(actualRonda).hasTringa == true && _vm.players.ElementAt(m).tringaValue > _vm.players.ElementAt(actualRonda).tringaValue)
                         actualRonda = m;
-                    else
+                    else if (_vm.players.ElementAt(actualRonda).hasTringa == false)
                         actualRonda = m;
                 }
             }
@@ -320,6 +321,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             }
             if(_vm.deck.cards.Count <= 0)
             {
+                OfflineBoardController.HandleNewTurn();
                 OfflineBoardController.GiveAllToLastWinner();
                 for (int i = 0; i < _vm.players.Count; i++)
                 {
@@ -344,7 +346,6 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
                 }
                 else
                 {
-                    OfflineBoardController.HandleNewTurn();
                     NextRound();
                     _vm.state = GameState.EndRound;
                     RestartGame();
