@@ -208,10 +208,16 @@ public class OfflinePlayerView : OfflinePlayerViewViewBase
             }
         }
 
-        // Slots past the last filled one are hidden.
+        // Slots past the last filled one are hidden. Each follows a card not in hand, so that
+        // dealing that card shows it again.
         for (int i = j; i < cards.Count; i++)
         {
             cards.ElementAt(i).SetActive(false);
+        }
+        for (int i = 0; i < OfflinePlayer.cards.Count && j < cards.Count; i++)
+        {
+            if (!OfflinePlayer.cards.ElementAt(i).isActive)
+                cards.ElementAt(j++).GetComponent<OfflineCardView>().OfflineCard = OfflinePlayer.cards.ElementAt(i);
         }
     }
 }

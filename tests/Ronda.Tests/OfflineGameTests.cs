@@ -353,4 +353,13 @@ public class OfflineGameTests : OfflineTest
         Assert.All(scene.Seats, seat => Assert.Equal(hand, Shown(seat).Length));
         Assert.Equal(table, Game.board.cards.Count);
     }
+
+    [Fact]
+    public void TheLastPartialDealOfAComplexGameShowsTheHumanHand()
+    {
+        Open(3, true);
+        Deal();
+        PlayUntil(() => Game.deck.cards.Count == 0 && Player(0).GetTotalCards() > 0);
+        Assert.Equal(Player(0).GetTotalCards(), Shown(scene.Seats[0]).Length);
+    }
 }

@@ -84,8 +84,9 @@ public class Table4PTests : TableTestBase
 
         Reply("Karim", "updateCards", "player", me, "card1", new[] { 0, 2 }, "card2", new[] { 1, 9 });
         Reply("Karim", "newTurn", "turn", Omar);
+        RunUntil(() => table.Me.Player.totalCards == 2 && table.Game4P.whoseTurn == Omar);
         Reply("Karim", "newTurn", "turn", me);
-        RunUntil(() => table.Me.Player.totalCards == 2 && table.Game4P.whoseTurn == me);
+        RunUntil(() => table.Game4P.whoseTurn == me);
         Hand(table, 0).ExecutePlay();
         Assert.Equal(2, Expect("playCard", "Karim").Data.GetInt("value"));
     }

@@ -101,12 +101,12 @@ public class TableTests : TableTestBase
     [Fact]
     public void TheGameStartsOnceWithTheDealerToAct()
     {
-        var table = SeatedAtTwo(false);
+        var table = SeatedAtTwo(true);
         Reply("Karim", "canStart");
         Reply("Karim", "canStart");
-        Expect("startGame", "Karim");
         Reply("Karim", "start", "t", opponent);
         RunUntil(() => table.Game.whoseTurn == opponent);
+        Expect("startGame", "Karim");
         EngineHost.RunFrame();
 
         Assert.Equal(0, Requests("startGame"));
@@ -161,8 +161,8 @@ public class TableTests : TableTestBase
         Reply("Karim", "updateBoard", "lastPlayer", opponent, "playerName", "Ali", "lastCard", new[] { 1, 4 }, "turnsLeft", 4,
             "card1", new[] { 1, 4 }, "card2", new[] { 2, 0 });
         Reply("Karim", "updateNbCards", "player", opponent, "nbCards", 2, "hasRonda", true, "hasTringa", false);
-        Reply("Karim", "updatePoints", "player", opponent, "points", 3, "cardsWin", 5);
         Reply("Karim", "playerReceive", "player", opponent, "playerName", "Ali", "card1", new[] { 0, 7 });
+        Reply("Karim", "updatePoints", "player", opponent, "points", 3, "cardsWin", 5);
         RunUntil(() => table.Infos[1].points.text == "3 points");
         EngineHost.RunFrame();
 
