@@ -50,13 +50,6 @@ namespace SmartFoxServer
         /// call back into the server (SendExtensionResponse, SetRoomVariable...) but must not block.</summary>
         public Action<ServerUser, ServerRoom, string, SFSObject> RoomExtensionHandler { get; set; }
 
-        /// <summary>Called (like the handler, under the lock) after a user joined a room and the join events went out.</summary>
-        public Action<ServerUser, ServerRoom> UserJoinedRoom { get; set; }
-
-        /// <summary>Called (under the lock) after a user left a room (leave, join elsewhere, logout,
-        /// disconnection) and the exit events went out; the user's PlayerId is still the one it had there.</summary>
-        public Action<ServerUser, ServerRoom> UserLeftRoom { get; set; }
-
         // ---------------------------------------------------------------- host API
 
         public void Start()
@@ -169,14 +162,6 @@ namespace SmartFoxServer
         {
             lock (_gate)
                 Drop(user.Session);
-        }
-
-        /// <summary>Closes every connection.</summary>
-        public void DropAll()
-        {
-            lock (_gate)
-                foreach (Session s in _sessions.ToList())
-                    Drop(s);
         }
 
         // ---------------------------------------------------------------- connections
@@ -409,7 +394,6 @@ namespace SmartFoxServer
             foreach (ServerUser other in room.UserList.Where(u => u != user))
                 other.Session.Send(Event(SFSEvent.USER_ENTER_ROOM, "user", user.ToJson(), "room", room.Id));
             ToZone(room.Zone, Event(SFSEvent.USER_COUNT_CHANGE, "room", room.Id, "uCount", room.UserList.Count));
-            Notify(UserJoinedRoom, user, room);
         }
 
         /// <summary>USER_EXIT_ROOM to everyone in the room (the leaver too if tellLeaver), count
@@ -426,7 +410,6 @@ namespace SmartFoxServer
             room.UserList.Remove(user);
             user.Room = null;
             ToZone(room.Zone, Event(SFSEvent.USER_COUNT_CHANGE, "room", room.Id, "uCount", room.UserList.Count));
-            Notify(UserLeftRoom, user, room);
             user.PlayerId = 0;
             if (room.IsGame && room.UserList.Count == 0 && _rooms.Remove(room))
                 ToZone(room.Zone, Event(SFSEvent.ROOM_REMOVE, "room", room.Id));
@@ -489,20 +472,6 @@ namespace SmartFoxServer
         private static void Error(Session session, string type, int code, params string[] args)
         {
             session.Send(Event(type, "code", code, "args", new JsonArray(args.Select(a => (JsonNode)a).ToArray())));
-        }
-
-        private static void Notify(Action<ServerUser, ServerRoom> handler, ServerUser user, ServerRoom room)
-        {
-            if (handler == null)
-                return;
-            try
-            {
-                handler(user, room);
-            }
-            catch (Exception e)
-            {
-                Console.WriteLine("[SFSServer] Room handler failed: " + e);
-            }
         }
 
         /// <summary>{"e": type, key1: value1, ...}</summary>

@@ -56,7 +56,7 @@ namespace SmartFoxServer
         /// <summary>The user variable "avatar" (the account's avatar, 0 for guests).</summary>
         public int Avatar { get; private set; }
 
-        /// <summary>1..MaxUsers in a game room, else 0. Still the old value while UserLeftRoom runs.</summary>
+        /// <summary>1..MaxUsers in a game room, else 0.</summary>
         public int PlayerId { get; internal set; }
 
         /// <summary>The room the user is in (at most one), or null.</summary>
