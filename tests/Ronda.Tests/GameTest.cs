@@ -5,6 +5,7 @@ using System.Linq;
 using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
+using Sfs2X.Entities.Variables;
 using Sfs2X.Requests;
 using Sfs2X.Util;
 using System.Threading;
@@ -62,6 +63,25 @@ public abstract partial class GameTest : IDisposable
             foreach (var other in others.ToList()) other.Sfs.ProcessEvents();
             Thread.Sleep(2);
         }
+    }
+
+    static RoomSettings TableSettings(string name, int players, string password = null)
+    {
+        var settings = new RoomSettings(name) { GroupId = "games", IsGame = true, MaxUsers = (short)players, Password = password };
+        settings.Variables.Add(new SFSRoomVariable("creator", "Ali"));
+        settings.Variables.Add(new SFSRoomVariable("isComplexe", false));
+        settings.Variables.Add(new SFSRoomVariable("pointsToWin", 21));
+        settings.Variables.Add(new SFSRoomVariable("gameStarted", false));
+        return settings;
+    }
+
+    /// <summary>Ali creates a table and sits at it; waits until the game client's room list shows him there.</summary>
+    protected RemotePlayer CreateTable(string name, int players, string password = null)
+    {
+        var ali = OtherPlayer("Ali");
+        ali.Sfs.Send(new CreateRoomRequest(TableSettings(name, players, password), true));
+        RunUntil(() => SFSManagerController.smartFox.RoomList.Any(r => r.Name == name && r.UserCount == 1));
+        return ali;
     }
 
     /// <summary>A request that a client sent to a room's extension: the test plays the game server's part.</summary>

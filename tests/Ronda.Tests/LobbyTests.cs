@@ -1,30 +1,11 @@
 using System.Linq;
 using Sfs2X.Core;
-using Sfs2X.Entities.Variables;
 using Sfs2X.Requests;
 using UnityEngine;
 using Xunit;
 
 public class LobbyTests : GameTest
 {
-    static RoomSettings Table(string name, int players, string password = null)
-    {
-        var settings = new RoomSettings(name) { GroupId = "games", IsGame = true, MaxUsers = (short)players, Password = password };
-        settings.Variables.Add(new SFSRoomVariable("creator", "Ali"));
-        settings.Variables.Add(new SFSRoomVariable("isComplexe", false));
-        settings.Variables.Add(new SFSRoomVariable("pointsToWin", 21));
-        settings.Variables.Add(new SFSRoomVariable("gameStarted", false));
-        return settings;
-    }
-
-    RemotePlayer CreateTable(string name, int players, string password = null)
-    {
-        var ali = OtherPlayer("Ali");
-        ali.Sfs.Send(new CreateRoomRequest(Table(name, players, password), true));
-        RunUntil(() => SFSManagerController.smartFox.RoomList.Any(r => r.Name == name && r.UserCount == 1));
-        return ali;
-    }
-
     [Fact]
     public void UserPanelShowsNameAvatarAndRank()
     {

@@ -1,7 +1,6 @@
 using System.Linq;
 using Sfs2X.Core;
 using Sfs2X.Requests;
-using Sfs2X.Entities.Variables;
 using UnityEngine;
 using Xunit;
 
@@ -15,12 +14,7 @@ public abstract class TableTestBase : GameTest
     protected TableScene SitAtTable(int seats)
     {
         var lobby = EnterLobby("Karim", 1);
-        ali = OtherPlayer("Ali");
-        var settings = new RoomSettings("Table") { GroupId = "games", IsGame = true, MaxUsers = (short)seats };
-        foreach (var v in new[] { new SFSRoomVariable("creator", "Ali"), new SFSRoomVariable("pointsToWin", 21), new SFSRoomVariable("gameStarted", false) })
-            settings.Variables.Add(v);
-        ali.Sfs.Send(new CreateRoomRequest(settings, true));
-        RunUntil(() => SFSManagerController.smartFox.RoomList.Any(r => r.UserCount == 1));
+        ali = CreateTable("Table", seats);
         lobby.Rooms.ExecuteGetAllRooms();
         lobby.Rooms._roomsList[0].ExecuteJoin();
         RunUntil(() => GameManager.ActiveSceneManager is GameSceneManager);
