@@ -37,11 +37,12 @@ public class Board : MonoBehaviour {
 	public void AddCard( Card c )
 	{
 		cards.Add( c );
-		// index is 1-based and matches the clone name "cardN" that removeCard looks up.
-		c.index = cards.Count;
+		// index is 1-based and counts the clones made since ClearCards (a removed card's clone stays
+		// hidden in the row), so each clone name "cardN" that removeCard looks up is unique.
+		c.index = prefabs.Count + 1;
 
 		GameObject cardClone = (GameObject) Instantiate( cardPrefab );
-		cardClone.name = "card" + cards.Count;
+		cardClone.name = "card" + c.index;
 		cardClone.transform.parent = this.transform;
 		cardClone.transform.localPosition = new Vector3( (cards.Count*140)-(cards.Count*5), 0, 0 );
 		cardClone.transform.localScale = new Vector3( 1, 1, 1 );

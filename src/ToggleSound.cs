@@ -13,6 +13,7 @@ public class ToggleSound : MonoBehaviour {
 		if (muteInt == 1)
 			mute = true;
 		else mute = false;
+		AudioListener.pause = mute;
 
 		on.SetActive(!mute);
 		off.SetActive(mute);

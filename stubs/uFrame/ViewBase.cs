@@ -126,9 +126,10 @@ public abstract class ViewBase : MonoBehaviour
 
     internal void AddBinding(IDisposable binding) { _bindings.Add(binding); }
 
-    /// <summary>Clones the prefab registered (Resources) under the view model's name without "ViewModel".</summary>
+    /// <summary>Clones the prefab registered (Resources) under the view model's name without "ViewModel"; no view for no view model.</summary>
     protected ViewBase InstantiateView(ViewModel viewModel)
     {
+        if (viewModel == null) return null;
         string name = viewModel.GetType().Name;
         if (name.EndsWith("ViewModel")) name = name.Substring(0, name.Length - "ViewModel".Length);
         var prefab = Resources.Load(name, typeof(GameObject)) as GameObject;

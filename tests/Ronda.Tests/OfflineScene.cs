@@ -143,16 +143,13 @@ public class OfflineScene
     }
 }
 
-/// <summary>Base of the offline tests: a fresh engine for each test, no game server.</summary>
-public abstract class OfflineTest : IDisposable
+/// <summary>Base of the tests that need no game server: a fresh engine for each test.</summary>
+public abstract class EngineTest : IDisposable
 {
-    protected OfflineScene scene;
-
-    protected OfflineTest()
+    protected EngineTest()
     {
         EngineHost.Reset();
         SFSManagerController.smartFox = null;
-        OfflineScene.Register();
     }
 
     /// <summary>Fails the test on any exception a script threw.</summary>
@@ -161,6 +158,24 @@ public abstract class OfflineTest : IDisposable
         var errors = EngineHost.Errors.ToList();
         EngineHost.Reset();
         Assert.Empty(errors);
+    }
+
+    protected static GameObject Child(GameObject parent, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+}
+
+/// <summary>Base of the offline tests: a fresh engine for each test, no game server.</summary>
+public abstract class OfflineTest : EngineTest
+{
+    protected OfflineScene scene;
+
+    protected OfflineTest()
+    {
+        OfflineScene.Register();
     }
 
     /// <summary>Opens the offline table directly, as the game's settings would.</summary>
