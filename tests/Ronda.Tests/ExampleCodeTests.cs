@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static SceneObjects;
 
 /// <summary>
 /// Code that no scene of the game places: the FPS HUD views, given their view model in a scene of
@@ -59,8 +60,8 @@ public class ExampleCodeTests : EngineTest
         OpenScene(() =>
         {
             hud = new GameObject("HUD").AddComponent<FPSHUDView>();
-            hud._GameOverLabel = Child(hud.gameObject, "GameOver").AddComponent<GUIText>();
-            hud._TotalKillsLabel = Child(hud.gameObject, "Kills").AddComponent<GUIText>();
+            hud._GameOverLabel = Child(hud, "GameOver").AddComponent<GUIText>();
+            hud._TotalKillsLabel = Child(hud, "Kills").AddComponent<GUIText>();
         });
         var game = hud.FPSGame;
 
@@ -103,8 +104,8 @@ public class ExampleCodeTests : EngineTest
     public void BoardLaysCardsInACentredRowAndHidesTheRemovedOnes()
     {
         var prefab = new GameObject("Card");
-        Child(prefab, "family").AddComponent<UILabel>();
-        Child(prefab, "value").AddComponent<UILabel>();
+        Child(prefab.transform, "family").AddComponent<UILabel>();
+        Child(prefab.transform, "value").AddComponent<UILabel>();
         EngineHost.RegisterAsset("Card", prefab);
         var board = new GameObject("Board").AddComponent<Board>();
         board.cardPrefab = prefab;

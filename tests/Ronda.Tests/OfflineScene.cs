@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using static SceneObjects;
 using Xunit;
 
 /// <summary>
@@ -56,13 +57,6 @@ public class OfflineScene
     }
 
     static UIToggle Toggle(Component parent, string name) { return Child(parent, name).AddComponent<UIToggle>(); }
-
-    static GameObject Child(Component parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
 
     static UILabel Label(Component parent, string name) { return Child(parent, name).AddComponent<UILabel>(); }
 
@@ -159,8 +153,13 @@ public abstract class EngineTest : IDisposable
         EngineHost.Reset();
         Assert.Empty(errors);
     }
+}
 
-    protected static GameObject Child(GameObject parent, string name)
+/// <summary>The objects that the scene files would place.</summary>
+public static class SceneObjects
+{
+    /// <summary>An empty child object, as the scene files place widgets under their views.</summary>
+    public static GameObject Child(Component parent, string name)
     {
         var go = new GameObject(name);
         go.transform.parent = parent.transform;

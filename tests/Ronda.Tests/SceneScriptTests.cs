@@ -2,6 +2,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static SceneObjects;
 
 /// <summary>The scripts placed in several scenes: sound toggle, top menu, popups, tab cycling and the animations.</summary>
 public class SceneScriptTests : EngineTest
@@ -12,8 +13,8 @@ public class SceneScriptTests : EngineTest
         PlayerPrefs.SetInt("mute", 1);
         AudioListener.pause = false;
         var sound = new GameObject("Sound").AddComponent<ToggleSound>();
-        sound.on = Child(sound.gameObject, "on");
-        sound.off = Child(sound.gameObject, "off");
+        sound.on = Child(sound, "on");
+        sound.off = Child(sound, "off");
         EngineHost.RunFrame();
         Assert.True(AudioListener.pause);
         Assert.True(sound.off.activeSelf && !sound.on.activeSelf);
@@ -29,7 +30,7 @@ public class SceneScriptTests : EngineTest
     {
         topMenu = new GameObject("TopMenu");
         var menu = new GameObject("Menu").AddComponent<ShowHideMenu>();
-        button = Child(menu.gameObject, "btnMenuOn");
+        button = Child(menu, "btnMenuOn");
         return menu;
     }
 
@@ -86,7 +87,7 @@ public class SceneScriptTests : EngineTest
     public void TabSelectsTheNextInputAndShiftTabThePrevious()
     {
         var form = new GameObject("Form").AddComponent<TabCycle>();
-        var inputs = new[] { "Name", "Password", "Email" }.Select(n => Child(form.gameObject, n).AddComponent<UIInput>()).ToArray();
+        var inputs = new[] { "Name", "Password", "Email" }.Select(n => Child(form, n).AddComponent<UIInput>()).ToArray();
         form.tabList.AddRange(inputs);
 
         PressTab();
@@ -111,7 +112,7 @@ public class SceneScriptTests : EngineTest
     public void QuitHintSlidesAndFadesInWhileHoveredAndOutAfter()
     {
         var quit = new GameObject("Quit").AddComponent<QuitTableAnimation>();
-        quit.label = Child(quit.gameObject, "Hint").AddComponent<UILabel>();
+        quit.label = Child(quit, "Hint").AddComponent<UILabel>();
         EngineHost.RunFrame();
         Assert.Equal(0f, quit.label.alpha);
         Assert.Equal(-46f, quit.label.transform.localPosition.x);
@@ -131,8 +132,8 @@ public class SceneScriptTests : EngineTest
     public void LoginPanelSlidesOutAsTheRegisterPanelSlidesIn()
     {
         var panels = new GameObject("Panels").AddComponent<RegisterAnimation>();
-        panels.go = Child(panels.gameObject, "Login");
-        panels.go2 = Child(panels.gameObject, "Register");
+        panels.go = Child(panels, "Login");
+        panels.go2 = Child(panels, "Register");
         panels.go2.transform.localPosition = new Vector3(1250, 22, 0);
 
         panels.Animate();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneObjects;
 
 /// <summary>The engine's part that the scene files would do: each scene's objects, as the tests act on them.</summary>
 public abstract partial class GameTest
@@ -194,13 +195,6 @@ public abstract partial class GameTest
     }
 
     protected TableScene Table;
-
-    static GameObject Child(Component parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
 
     static CardView Card(Component parent, string name, PlayerView player)
     {
