@@ -90,6 +90,7 @@ public class OtherPlayerView : OtherPlayerViewViewBase
 		}
 		else if(Player.playerID < 0){
 			Player.rank = string.Empty;
+			_isRankUpdated = false;
 		}
 	}
 

@@ -107,6 +107,7 @@ public class PlayerView : PlayerViewViewBase {
         else if (Player.playerID < 0)
         {
             Player.rank = string.Empty;
+            _isRankUpdated = false;
         }
 
         if (gameManager.RondaManager.state == GameState.Waiting && gameManager.RondaManager.whoseTurn == Player.playerID)
@@ -118,7 +119,7 @@ public class PlayerView : PlayerViewViewBase {
             playAI.SetActive(false);
         }
 
-        if (gameManager.RondaManager.state == GameState.CanStart || gameManager.RondaManager.state == GameState.Playing || gameManager.RondaManager.state == GameState.Over)
+        if (gameManager.RondaManager.state == GameState.CanStart || gameManager.RondaManager.state == GameState.Playing || gameManager.RondaManager.state == GameState.Over || gameManager.RondaManager.state == GameState.EndRound)
         {
             if (gameManager.RondaManager.isFirstTurn && gameManager.RondaManager.whoseTurn == Player.playerID && Player.totalCards == 0)
             {

@@ -250,9 +250,8 @@ public class Ronda4PGameManagerController : Ronda4PGameManagerControllerBase
 				
 				if(player != null) {
 					int[] lastCard = dataObj.GetIntArray("lastCard");
-					int value = lastCard[1];
-					if(lastCard[1] >= 8) value+=2;
-					value++;
+					int value = lastCard[1] + 1;
+					if(value >= 8) value+=2;
 					TchatController tchatController = Ronda4PGameManager.tchat.Controller as TchatController;
 					tchatController.addGameMessage("\n[f8ffaf]" + player.playerName + 
 						" a joué " + 

@@ -97,7 +97,7 @@ public class Table4PTests : TableTestBase
         var table = Dealt();
         Reply("Karim", "updateCards", "player", me, "card1", new[] { 0, 2 }, "card2", new[] { 3, 7 }, "card3", new[] { 1, 9 }, "card4", new[] { 2, 0 });
         Reply("Karim", "updateCards", "player", me, "card1", new[] { 0, 2 }, "card2", new[] { 3, 7 }, "card3", new[] { 1, 9 });
-        Reply("Karim", "updateBoard", "lastPlayer", opponent, "lastCard", new[] { 1, 4 }, "turnsLeft", 1, "card1", new[] { 2, 4 }, "card2", new[] { 1, 4 });
+        Reply("Karim", "updateBoard", "lastPlayer", opponent, "lastCard", new[] { 1, 7 }, "turnsLeft", 1, "card1", new[] { 2, 4 }, "card2", new[] { 1, 4 });
         Reply("Karim", "updateNbCards", "player", Nadia, "nbCards", 1, "hasRonda", false, "hasTringa", true);
         Reply("Karim", "updatePoints", "player", Nadia, "points", 1, "cardsWin", 1);
         RunUntil(() => table.Infos[3].points.text == "1 point");
@@ -106,7 +106,7 @@ public class Table4PTests : TableTestBase
         Assert.False(table.Me.card4.activeSelf);
         Assert.Equal(new[] { "3_05", "2_05" }, table.Board._cardsList.Select(c => ((CardView)c).cardSprite.spriteName));
         Assert.Equal(1, table.Game4P.turnsLeft);
-        Assert.Contains("[f8ffaf]Ali a joué 5(2)", ChatLines(table));
+        Assert.Contains("[f8ffaf]Ali a joué 10(2)", ChatLines(table));
         Assert.True(table.Infos[3].tringa.activeSelf);
         Assert.Equal(new[] { true, false }, new[] { table.Others[2].card1.activeSelf, table.Others[2].card2.activeSelf });
     }

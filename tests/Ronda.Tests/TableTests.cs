@@ -212,17 +212,25 @@ public class TableTests : TableTestBase
     }
 
     [Fact]
-    public void EndOfRoundPanelNamesTheNextDealer()
+    public void EndOfRoundPanelNamesTheNextDealerWhoDealsTheNextRound()
     {
         var table = Dealt(new[] { 0, 2 }, new[] { 3, 7 }, new[] { 1, 9 });
         Reply("Karim", "updatePoints", "player", me, "points", 4, "cardsWin", 22);
-        Reply("Karim", "endRound", "turn", opponent);
+        Reply("Karim", "updateNbCards", "player", me, "nbCards", 0, "hasRonda", false, "hasTringa", false);
+        Reply("Karim", "endRound", "turn", me);
         RunUntil(() => table.Game.state == GameState.EndRound);
+        EngineHost.RunFrame();
 
         Assert.True(table.EndRound.gameObject.activeSelf);
-        Assert.Equal("Ali doit distribuer", table.EndRound.label.text);
+        Assert.Equal("Karim doit distribuer", table.EndRound.label.text);
         Assert.Equal(new[] { "Karim", "4 points" }, new[] { table.EndRoundInfos[0].label.text, table.EndRoundInfos[0].labelPoints.text });
         Assert.Empty(table.Board._cardsList);
+
+        Assert.True(table.Me.distribute.activeSelf);
+        table.Main.ExecuteDistribute();
+        Expect("distribute", "Karim");
+        EngineHost.RunFrame();
+        Assert.False(table.EndRound.gameObject.activeSelf);
     }
 
     [Fact]
@@ -238,12 +246,17 @@ public class TableTests : TableTestBase
     }
 
     [Fact]
-    public void AnOpponentLeavingBeforeTheStartFreesTheSeat()
+    public void AnOpponentLeavingBeforeTheStartFreesTheSeatForANewcomerWithHisRank()
     {
+        server.AddAccount("Nadia", "pw", points: 50);
         var table = SeatedAtTwo(false);
+        RunUntil(() => table.Infos[1].rank.text == "Classement : 2");
         ali.Sfs.Send(new LeaveRoomRequest());
         RunUntil(() => table.Game.players.ElementAt(1).playerID == -1);
         Assert.Equal("", table.Infos[1].playerName.text);
+
+        Reply("Karim", "ready", "id", 7, "playerName", "Nadia", "whoseTurn", me, "avatar", 4);
+        RunUntil(() => table.Infos[1].rank.text == "Classement : 1");
     }
 
     [Fact]
