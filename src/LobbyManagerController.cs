@@ -14,8 +14,8 @@ public class LobbyManagerController : LobbyManagerControllerBase
 {
     public override void InitializeLobbyManager(LobbyManagerViewModel lobbyManager)
     {
-        // Registered once here and removed after the first join, so a later join is only routed if
-        // this is registered again.
+        // Registered once here and removed after the first join or a logout, so a later join is only
+        // routed if this is registered again.
         SFSManagerController.smartFox.AddEventListener(SFSEvent.ROOM_JOIN, OnUserEnterRoom);
         SFSManagerController.smartFox.AddEventListener(SFSEvent.ROOM_ADD, SFSManagerController.OnRoomAdded);
 
@@ -36,6 +36,8 @@ public class LobbyManagerController : LobbyManagerControllerBase
     public void OnLogout(BaseEvent evt)
     {
         SFSManagerController.smartFox.RemoveEventListener(SFSEvent.LOGOUT, OnLogout);
+        SFSManagerController.smartFox.RemoveEventListener(SFSEvent.ROOM_JOIN, OnUserEnterRoom);
+        SFSManagerController.smartFox.RemoveEventListener(SFSEvent.ROOM_ADD, SFSManagerController.OnRoomAdded);
         base.Logout();
     }
 

@@ -126,6 +126,7 @@ public class Ronda4PGameManagerController : Ronda4PGameManagerControllerBase
 	public override void RoomQuited ()
 	{
 		SFSManagerController.smartFox.RemoveAllEventListeners();
+		SFSManagerController.smartFox.AddEventListener(SFSEvent.CONNECTION_LOST, SFSManagerController.OnConnectionLost);
 		Ronda4PGameManager.board.cards.Clear();
 		Ronda4PGameManager.players.Clear();
 		

@@ -69,9 +69,10 @@ public class RondaGameManagerController : RondaGameManagerControllerBase {
     public override void Logout()
     {
         SFSManagerController.smartFox.Send(new LogoutRequest());
-        // The LOGOUT listener has to be added after RemoveAllEventListeners, or that call would
-        // remove it as well.
+        // The CONNECTION_LOST and LOGOUT listeners have to be added after RemoveAllEventListeners,
+        // or that call would remove them as well.
         SFSManagerController.smartFox.RemoveAllEventListeners();
+        SFSManagerController.smartFox.AddEventListener(SFSEvent.CONNECTION_LOST, SFSManagerController.OnConnectionLost);
         SFSManagerController.smartFox.AddEventListener(SFSEvent.LOGOUT, OnLogout);
 
         RondaGameManager.board.cards.Clear();
@@ -157,6 +158,7 @@ public class RondaGameManagerController : RondaGameManagerControllerBase {
     public override void RoomQuited()
     {
         SFSManagerController.smartFox.RemoveAllEventListeners();
+        SFSManagerController.smartFox.AddEventListener(SFSEvent.CONNECTION_LOST, SFSManagerController.OnConnectionLost);
         RondaGameManager.board.cards.Clear();
         RondaGameManager.players.Clear();
         base.RoomQuited();

@@ -120,6 +120,24 @@ public class LobbyTests : GameTest
     }
 
     [Fact]
+    public void AfterLoggingOutAndInAgainAJoinLoadsTheTableOnce()
+    {
+        var lobby = EnterLobby("Karim");
+        lobby.Main.ExecuteLogout();
+        RunUntil(() => GameManager.ActiveSceneManager is LoginSceneManager && SFSManagerController.smartFox.CurrentZone == "SignUp");
+        int loads = 0;
+        EngineHost.RegisterScene("Game2P", () => { loads++; BuildTableScene("Game2P", 2); });
+        lobby = LogIn("Karim");
+        CreateTable("Table", 2);
+        lobby.Rooms.ExecuteGetAllRooms();
+        lobby.Rooms._roomsList[0].ExecuteJoin();
+        RunUntil(() => GameManager.ActiveSceneManager is GameSceneManager);
+        Expect("ready", "Karim");
+        EngineHost.Run(0.2f);
+        Assert.Equal(1, loads);
+    }
+
+    [Fact]
     public void LostConnectionGoesBackToTheLoginSceneAndReconnects()
     {
         EnterLobby("Karim");

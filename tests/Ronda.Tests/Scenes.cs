@@ -31,6 +31,8 @@ public abstract partial class GameTest
         public AvatarView[] Avatars;
     }
 
+    protected LoginScene Login;
+
     /// <summary>The first scene: the GameManager starting with LoginSceneManager, and the scene's views.</summary>
     protected LoginScene BuildLoginScene()
     {
@@ -73,7 +75,7 @@ public abstract partial class GameTest
             scene.Avatars[i].selected = new GameObject("Selected");
             scene.Avatars[i].selected.transform.parent = scene.Avatars[i].transform;
         }
-        return scene;
+        return Login = scene;
     }
 
     /// <summary>The objects of the lobby scene that the tests act on.</summary>
@@ -345,15 +347,14 @@ public abstract partial class GameTest
     /// <summary>Loads the login scene and waits until the client is a guest in zone "SignUp".</summary>
     protected LoginScene StartGame()
     {
-        LoginScene scene = null;
-        EngineHost.RegisterScene("Login", () => scene = BuildLoginScene());
+        EngineHost.RegisterScene("Login", () => BuildLoginScene());
         EngineHost.RegisterScene("Lobby", () => BuildLobbyScene());
         EngineHost.RegisterScene("Game2P", () => BuildTableScene("Game2P", 2));
         EngineHost.RegisterScene("Game3P", () => BuildTableScene("Game3P", 3));
         EngineHost.RegisterScene("Game4P", () => BuildTableScene("Game4P", 4));
         EngineHost.LoadScene("Login");
         RunUntil(() => SFSManagerController.smartFox.CurrentZone == "SignUp");
-        return scene;
+        return Login;
     }
 
 
@@ -361,10 +362,16 @@ public abstract partial class GameTest
     protected LobbyScene EnterLobby(string name, int avatar = 0)
     {
         if (server.GetAccount(name) == null) server.AddAccount(name, "pw", avatar);
-        var scene = StartGame();
-        scene.Login.username.value = name;
-        scene.Login.password.value = "pw";
-        scene.Login.ExecuteLogin();
+        StartGame();
+        return LogIn(name);
+    }
+
+    /// <summary>Logs a player in through the login scene that is shown and waits until the lobby has started.</summary>
+    protected LobbyScene LogIn(string name)
+    {
+        Login.Login.username.value = name;
+        Login.Login.password.value = "pw";
+        Login.Login.ExecuteLogin();
         RunUntil(() => GameManager.ActiveSceneManager is LobbySceneManager);
         EngineHost.RunFrame();
         return Lobby;

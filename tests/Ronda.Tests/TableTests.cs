@@ -301,13 +301,16 @@ public class TableTests : TableTestBase
     }
 
     [Fact]
-    public void LeavingTheTableGoesBackToTheLobby()
+    public void LeavingTheTableGoesBackToTheLobbyWhereALostConnectionIsStillNoticed()
     {
         var table = SeatedAtTwo(false);
         table.Main.ExecuteQuitRoom();
         RunUntil(() => GameManager.ActiveSceneManager is LobbySceneManager);
         EngineHost.RunFrame();
         Assert.Equal("Karim", Lobby.User.username.text);
+
+        server.DropConnection(server.Users.Single(u => u.Name == "Karim"));
+        RunUntil(() => GameManager.ActiveSceneManager is LoginSceneManager && SFSManagerController.smartFox.CurrentZone == "SignUp");
     }
 
     [Fact]
