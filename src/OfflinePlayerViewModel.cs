@@ -359,7 +359,7 @@ public class OfflinePlayerViewModel : ViewModel
 		{
 			for (int j = 0; j < cards.Count; j++)
 			{
-				if(j!=i && cards.ElementAt(j).value ==  cards.ElementAt(i).value)
+				if(j!=i && cards.ElementAt(i).isActive && cards.ElementAt(j).isActive && cards.ElementAt(j).value ==  cards.ElementAt(i).value)
 				{
 					if(!hasRonda)
 						rondaValue = cards.ElementAt(i).value;

@@ -3,7 +3,7 @@
 // name, with only the members they call.
 using System;
 
-public enum FPSGameState { Done }
+public enum FPSGameState { Playing, Done }
 
 public enum FPSPlayerState { }
 

@@ -64,13 +64,14 @@ public class ExampleCodeTests : EngineTest
             hud._TotalKillsLabel = Child(hud, "Kills").AddComponent<GUIText>();
         });
         var game = hud.FPSGame;
+        Assert.False(hud._GameOverLabel.gameObject.activeSelf);
 
         game._KillsProperty.Value = 12;
         Assert.Equal("Kills: 12", hud._TotalKillsLabel.text);
-        game._StateProperty.Value = (FPSGameState)1; // any state but Done
-        Assert.False(hud._GameOverLabel.gameObject.activeSelf);
         game._StateProperty.Value = FPSGameState.Done;
         Assert.True(hud._GameOverLabel.gameObject.activeSelf);
+        game._StateProperty.Value = FPSGameState.Playing;
+        Assert.False(hud._GameOverLabel.gameObject.activeSelf);
 
         var player = new FPSPlayerViewModel();
         player._WeaponsProperty.Add(new FPSWeaponViewModel());

@@ -68,10 +68,12 @@ public class OfflineRulesTests : OfflineTest
     [InlineData(new[] { 5, 9, 5, 9 }, true, true, 9, false, -1)]
     [InlineData(new[] { 7, 7, 7 }, false, false, -1, true, 7)]
     [InlineData(new[] { 1, 2, 3 }, false, false, -1, false, -1)]
+    [InlineData(new[] { 1, 6, -6 }, false, false, -1, false, -1)]
     public void AHandHoldsARondaTwoRondasOrATringa(int[] hand, bool ronda, bool ronda2, int rondaValue, bool tringa, int tringaValue)
     {
+        // A negative value is a slot that this deal left empty, still holding that card of the previous hand.
         var player = new OfflinePlayerViewModel();
-        foreach (int v in hand) player.cards.Add(new OfflineCardViewModel { value = v, isActive = true });
+        foreach (int v in hand) player.cards.Add(new OfflineCardViewModel { value = Math.Abs(v), isActive = v > 0 });
 
         player.CheckForRondaTringa();
 
