@@ -16,6 +16,8 @@ public class LeaderboardController : LeaderboardControllerBase
     private int _min = 0;
     private int _offset = 5;
     private string _host = string.Empty;
+    // The request whose reply may still fill the list; replies to earlier requests are dropped.
+    private WWW _request;
 
     public override void InitializeLeaderboard(LeaderboardViewModel leaderboard)
     {
@@ -33,6 +35,7 @@ public class LeaderboardController : LeaderboardControllerBase
 
         string url = _host + "get-player-rank.php?username=" + WWW.EscapeURL(SFSManagerController.smartFox.MySelf.Name);
         WWW www = new WWW(url);
+        _request = www;
         StartCoroutine(WaitForRequestRank(www));
 
         Debug.Log("WWW url = " + url);
@@ -58,10 +61,12 @@ public class LeaderboardController : LeaderboardControllerBase
         base.Search(leaderboard, arg);
 
         leaderboard.players.Clear();
+        _min = 0;
 
         // A null search is sent as an empty string.
         string url = _host + "search-player.php?search=" + WWW.EscapeURL(arg ?? string.Empty);
         WWW www = new WWW(url);
+        _request = www;
         StartCoroutine(WaitForRequest(www));
 
         Debug.Log("WWW url = " + url);
@@ -70,6 +75,7 @@ public class LeaderboardController : LeaderboardControllerBase
     private IEnumerator WaitForRequestRank(WWW www)
     {
         yield return www;
+        if (www != _request) yield break;
 
         // check for errors
         if (www.error == null) {
@@ -92,6 +98,7 @@ public class LeaderboardController : LeaderboardControllerBase
 
             string url = _host + "get-classement.php?min=" + _min + "&offset=" + _offset;
             WWW www1 = new WWW(url);
+            _request = www1;
             StartCoroutine(WaitForRequest(www1));
 
             Debug.Log("WWW url = " + url);
@@ -106,8 +113,8 @@ public class LeaderboardController : LeaderboardControllerBase
     {
         yield return www;
 
-        // Replies that arrive before InitializeLeaderboard are dropped.
-        if (_vm != null)
+        // Replies that arrive before InitializeLeaderboard, or after a newer request, are dropped.
+        if (_vm != null && www == _request)
         {
             // check for errors
             if (www.error == null)
@@ -125,8 +132,7 @@ public class LeaderboardController : LeaderboardControllerBase
                     p.username = json[i]["username"].Value;
                     p.points = int.Parse(json[i]["points"].Value);
 
-                    // Numbering starts from the shared _min. It is 0 until a rank reply sets it,
-                    // and search results use whatever value it holds.
+                    // Numbering starts from _min: the rank reply sets it, and a search resets it to 0.
                     p.position = _min + i + 1;
                     Debug.Log("p.position = " + p.position);
                     _vm.players.Add(p);
@@ -158,9 +164,9 @@ public class LeaderboardController : LeaderboardControllerBase
 
                 Debug.Log("node : " + json[0]["username"].Value);
 
-                // Walks the existing top3 slots, so the reply needs at least that many entries.
-                // Slots get positions 1, 2, 3 in reply order.
-                for (int i = 0; i < _vm.top3.Count; i++)
+                // Walks the existing top3 slots that the reply fills; slots past its end are left as
+                // they are. Slots get positions 1, 2, 3 in reply order.
+                for (int i = 0; i < _vm.top3.Count && i < json.Count; i++)
                 {
                     LeaderboardPlayerViewModel p = _vm.top3.ElementAt(i);
                     p.username = json[i]["username"].Value;

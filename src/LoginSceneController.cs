@@ -6,7 +6,7 @@ public class LoginSceneController : LoginSceneControllerBase
 {
     public override void InitializeLoginScene(LoginSceneViewModel loginScene)
     {
-        LoginScene.screens.Clear();
+        loginScene.screens.Clear();
         loginScene.sfsManager = GameManager.Container.Resolve<SFSManagerViewModel>("sfsManager");
     }
 

@@ -26,7 +26,7 @@ public class OpenPopup : MonoBehaviour {
 		}
 
 		// Reveals the top menu while a popup is open.
-		if(LAST_POPUP.activeSelf){
+		if(Popup.activeSelf){
 			ShowHideMenu.Show2 ();
 		}
 	}

@@ -24,8 +24,10 @@ public class RoomListView:RoomListViewViewBase
 	/// </summary>
 	public override void roomsRemoved(RoomViewBase item)
 	{
+		if (item != null && item.gameObject != null) {
 			grid.RemoveChild(item.gameObject.transform);
 			item.gameObject.SetActive(false);
+		}
 		
 		grid.Reposition();
 		

@@ -50,7 +50,7 @@ public class SignUpScreenView : SignUpScreenViewViewBase
 		}
 		
 		// Anchored with ^ and $, so the whole name has to match the pattern, not just part of it.
-		System.Text.RegularExpressions.Regex containsABadCharacter = new System.Text.RegularExpressions.Regex("^[A-z][A-z|0-9]+$");
+		System.Text.RegularExpressions.Regex containsABadCharacter = new System.Text.RegularExpressions.Regex("^[A-Za-z][A-Za-z0-9]+$");
 		
 		if(!containsABadCharacter.IsMatch(username.text)) 
 		{

@@ -30,7 +30,7 @@ public class UserController : UserControllerBase
 
 	public void GetPlayerRank(){
 
-		string url = _host+"get-player-rank.php?username="+_vm.username;
+		string url = _host+"get-player-rank.php?username="+WWW.EscapeURL(_vm.username);
 		WWW www = new WWW(url);
 		StartCoroutine(WaitForRequestRank(www));
 		

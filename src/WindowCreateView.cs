@@ -29,7 +29,7 @@ public class WindowCreateView : WindowCreateViewViewBase
 	/// is not created.
 	/// </summary>
 	public void OnSubmit(){
-		if(WindowCreate.isPrivate && password.text.Length < 3){
+		if(WindowCreate.isPrivate && (password == null || password.text.Length < 3)){
 			error.text = Localization.Get("RoomPasswordError1");
 		}
 		else

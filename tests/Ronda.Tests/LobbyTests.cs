@@ -96,6 +96,12 @@ public class LobbyTests : GameTest
         EngineHost.RunFrame();
         Assert.True(lobby.Create.passwordForm.activeSelf);
 
+        lobby.Create.password = null;
+        lobby.Create.OnSubmit();
+        Assert.Equal(Localization.Get("RoomPasswordError1"), lobby.Create.error.text);
+        lobby.Create.password = lobby.Password.label;
+        lobby.Create.error.text = "";
+
         lobby.Create.OnSubmit();
         Assert.Equal(Localization.Get("RoomPasswordError1"), lobby.Create.error.text);
 
@@ -171,5 +177,13 @@ public class LobbyTests : GameTest
         RunUntil(() => lobby.Leaderboard._playersList.Count == 6);
         EngineHost.RunFrame();
         Assert.All(lobby.Leaderboard._playersList.Cast<LeaderboardPlayerView>(), r => Assert.StartsWith("Joueur2", r.username.text));
+        Assert.Equal("1", lobby.Leaderboard._playersList.Cast<LeaderboardPlayerView>().First().rank.text);
+
+        // A search sent while the leaderboard's replies are on their way shows its own rows alone.
+        lobby.Leaderboard.ExecuteGetLeaderboard();
+        lobby.Leaderboard.ExecuteSearch("joueur2");
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        RunUntil(() => clock.ElapsedMilliseconds > 500);
+        Assert.Equal(6, lobby.Leaderboard._playersList.Count);
     }
 }
