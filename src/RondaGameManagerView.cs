@@ -167,7 +167,7 @@ public class RondaGameManagerView : RondaGameManagerViewViewBase {
             .Prop("localPosition", new Vector3(0, 140, 0))
             .Ease(EaseType.EaseOutQuad));
         HOTween.To(this, 0.4f, new TweenParms()
-            .Prop("a", 255)
+            .Prop("a", 1)
             .Ease(EaseType.EaseOutQuad)
             .OnUpdate(animate));
 

@@ -17,7 +17,7 @@ public class RondaOfflineGameEndGameView : RondaOfflineGameEndGameViewViewBase
 	public override void OnEnable()
 	{
 		base.OnEnable();
-		if(RondaOfflineGameManager.whoseTurn != null)
+		if(RondaOfflineGameManager.winner != null)
 		{
 			label.text = RondaOfflineGameManager.winner.playerName + Localization.Get("PlayerWin");
 			UILabel l = GameObject.Find("Announces").GetComponent<UILabel>();

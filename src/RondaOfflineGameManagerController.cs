@@ -218,6 +218,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             if (_vm.players.ElementAt(m).hasTringa == true)
             {
                 temp += 5;
+                equalRondaWinner = -1;
                 if (actualRonda == -1)
                 {
                     actualRonda = m;
@@ -242,7 +243,10 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
                     if (_vm.players.ElementAt(actualRonda).hasTringa == true)
                         continue;
                     if (_vm.players.ElementAt(m).rondaValue > _vm.players.ElementAt(actualRonda).rondaValue)
+                    {
                         actualRonda = m;
+                        equalRondaWinner = -1;
+                    }
                     else if (_vm.players.ElementAt(m).rondaValue == _vm.players.ElementAt(actualRonda).rondaValue)
                         equalRondaWinner = m;
                 }
@@ -259,7 +263,10 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
                     if (_vm.players.ElementAt(actualRonda).hasTringa == true)
                         continue;
                     if (_vm.players.ElementAt(m).rondaValue > _vm.players.ElementAt(actualRonda).rondaValue)
+                    {
                         actualRonda = m;
+                        equalRondaWinner = -1;
+                    }
                     else if (_vm.players.ElementAt(m).rondaValue == _vm.players.ElementAt(actualRonda).rondaValue)
                         equalRondaWinner = m;
                 }

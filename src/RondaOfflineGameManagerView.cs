@@ -81,7 +81,7 @@ public class RondaOfflineGameManagerView : RondaOfflineGameManagerViewViewBase {
         // Slides from 160 to 140 while fading in over 0.4 s. After a 2 s delay it slides on to 120
         // and fades out over 0.4 s.
         HOTween.To(announce.gameObject.transform, 0.4f, new TweenParms().Prop("localPosition", new Vector3(0, 140, 0)).Ease(EaseType.EaseOutQuad));
-        HOTween.To(this, 0.4f, new TweenParms().Prop("a", 255).Ease(EaseType.EaseOutQuad).OnUpdate(animate));
+        HOTween.To(this, 0.4f, new TweenParms().Prop("a", 1).Ease(EaseType.EaseOutQuad).OnUpdate(animate));
         HOTween.To(announce.gameObject.transform, 0.4f, new TweenParms().Prop("localPosition", new Vector3(0, 120, 0)).Ease(EaseType.EaseOutQuad).Delay(2f));
         HOTween.To(this, 0.4f, new TweenParms().Prop("a", 0).Ease(EaseType.EaseOutQuad).OnUpdate(animate).Delay(2f));
     }

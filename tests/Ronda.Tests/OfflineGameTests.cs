@@ -156,7 +156,7 @@ public class OfflineGameTests : OfflineTest
         Assert.Equal(160f, label.transform.localPosition.y);
         EngineHost.Run(0.5f);
         Assert.Equal(140f, label.transform.localPosition.y);
-        Assert.True(label.alpha > 0);
+        Assert.Equal(1f, label.alpha);
         EngineHost.Run(2f);
 
         Assert.Equal(120f, label.transform.localPosition.y);

@@ -93,11 +93,14 @@ public class OfflineRulesTests : OfflineTest
         Func<int[][], bool> tringaOverRonda = h => Held(h[0], 2) > 0 && Held(h[2], 3) > 0 && Plain(h, 0, 2);
         Func<int[][], bool> higherTringa = h => Held(h[1], 3) > Held(h[2], 3) && Held(h[2], 3) > 0 && Plain(h, 1, 2);
         Func<int[][], bool> equalRondas = h => Held(h[0], 2) > 0 && Held(h[1], 2) == Held(h[0], 2) && Plain(h, 0, 1);
+        Func<int, Func<int[][], bool>> afterEqual = n => h => Held(h[0], 2) > 0 && Held(h[1], 2) == Held(h[0], 2) && Held(h[2], n) > Held(h[0], 2) && Plain(h, 0, 1, 2);
         yield return new object[] { "one Ronda", false, oneRonda, new[] { 1, 0, 0, 0 } };
         yield return new object[] { "the higher of two Rondas", false, higherRonda, new[] { 0, 0, 0, 2 } };
         yield return new object[] { "a Tringa over a Ronda", false, tringaOverRonda, new[] { 0, 0, 6, 0 } };
         yield return new object[] { "the higher of two Tringas", true, higherTringa, new[] { 0, 10, 0, 0 } };
         yield return new object[] { "two equal Rondas share", false, equalRondas, new[] { 1, 1, 0, 0 } };
+        yield return new object[] { "a higher Ronda after two equal ones", false, afterEqual(2), new[] { 0, 0, 3, 0 } };
+        yield return new object[] { "a Tringa after two equal Rondas", false, afterEqual(3), new[] { 0, 0, 7, 0 } };
     }
 
     /// <summary>The best Ronda or Tringa of the deal takes the value of all those announced; equal Rondas share it.</summary>
