@@ -29,7 +29,8 @@ public class EndRoundView4P : EndRoundView4PViewBase
                 lastplayer = Ronda4PGameManager.players.ElementAt(i);
             }
         }
-        label.text = lastplayer.playerName + " doit distribuer";
+        if (lastplayer != null)
+            label.text = lastplayer.playerName + " doit distribuer";
     }
 
     public override void stateChanged(GameState value)

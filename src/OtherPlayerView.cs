@@ -78,7 +78,7 @@ public class OtherPlayerView : OtherPlayerViewViewBase
 	void Update ()
 	{
 
-		if(!_isRankUpdated && Player.playerName != string.Empty && Player.playerID >= 0 ){
+		if(!_isRankUpdated && !string.IsNullOrEmpty(Player.playerName) && Player.playerID >= 0 ){
 
 			string WWWURL = SFSManagerController.HOST+"get-player-rank.php?username="+WWW.EscapeURL(Player.playerName);
 			WWW www = new WWW(WWWURL);

@@ -93,10 +93,10 @@ public class PlayerView : PlayerViewViewBase {
 
         //récupérer le classement du joueur
         if (_isRankUpdated == false
-            && Player.playerName != string.Empty
+            && !string.IsNullOrEmpty(Player.playerName)
             && Player.playerID >= 0)
         {
-            string host = SFSManagerController.HOST + "get-player-rank.php?username=" + Player.playerName;
+            string host = SFSManagerController.HOST + "get-player-rank.php?username=" + WWW.EscapeURL(Player.playerName);
             WWW www = new WWW(host);
 
             StartCoroutine(WaitForRequestRank(www));

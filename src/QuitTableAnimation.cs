@@ -17,9 +17,10 @@ public class QuitTableAnimation : MonoBehaviour {
 	
 	}
 	void OnHover(bool isOver){
-		// Stops any running slide so quick hover in and out doesn't leave two tweens fighting over
-		// position.
+		// Stops any running slide and fade so quick hover in and out doesn't leave two tweens
+		// fighting over position or alpha.
 		HOTween.Kill(label.gameObject.transform);
+		HOTween.Kill(label);
 		Debug.Log("isOver = "+ isOver);
 		if(isOver){
 		HOTween.To(label.gameObject.transform, 

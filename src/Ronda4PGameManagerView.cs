@@ -4,7 +4,6 @@ public class Ronda4PGameManagerView : Ronda4PGameManagerViewViewBase {
     public override void playersAdded(PlayerViewBase item)
     {
         base.playersAdded(item);
-        this._playersList.Add(item);
     }
 
     public override void ExecuteDistribute()

@@ -141,7 +141,7 @@ public class RondaGameManagerController : RondaGameManagerControllerBase {
                 }
             }
 
-            if (!gameStarted)
+            if (!gameStarted && player != null)
             {
                 player.playerName = string.Empty;
                 player.playerID = -1;

@@ -104,7 +104,7 @@ public class TchatController : TchatControllerBase
 		User sender = (User)evt.Params["sender"];
 		
 		// Show message
-		if(Tchat.text != string.Empty){
+		if(_allMessages.Count != 0){
 			addHumanMessage("\n[b82b91]" + sender.Name + ": [000000]"+ message);
 		}else{
 			addHumanMessage("[b82b91]" + sender.Name + ": [000000]"+ message);

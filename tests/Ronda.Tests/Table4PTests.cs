@@ -48,6 +48,7 @@ public class Table4PTests : TableTestBase
     {
         var table = Seated();
         Assert.Equal(new[] { "Karim", "Ali", "Nadia", "Omar" }, table.Infos.Select(i => i.playerName.text));
+        Assert.Equal(4, ((Ronda4PGameManagerView)table.Main)._playersList.Count);
         Assert.Equal(0, Requests("ready"));
     }
 

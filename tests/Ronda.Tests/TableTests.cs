@@ -254,6 +254,12 @@ public class TableTests : TableTestBase
         ali.Sfs.Send(new LeaveRoomRequest());
         RunUntil(() => table.Game.players.ElementAt(1).playerID == -1);
         Assert.Equal("", table.Infos[1].playerName.text);
+        // Nadia comes in and goes again before the server seats her.
+        var nadia = OtherPlayer("Nadia");
+        nadia.Sfs.Send(new JoinRoomRequest("Table"));
+        RunUntil(() => SFSManagerController.smartFox.LastJoinedRoom.UserCount == 2);
+        nadia.Sfs.Send(new LeaveRoomRequest());
+        RunUntil(() => SFSManagerController.smartFox.LastJoinedRoom.UserCount == 1);
 
         Reply("Karim", "ready", "id", 7, "playerName", "Nadia", "whoseTurn", me, "avatar", 4);
         RunUntil(() => table.Infos[1].rank.text == "Classement : 1");
