@@ -66,7 +66,7 @@ public class OfflineBoardViewModel : ViewModel
     {
         get
         {
-            return (ICollection<OfflineCardViewModel>)_cardsProperty;
+            return _cardsProperty;
         }
         set
         {

@@ -63,7 +63,7 @@ public class OfflineDeckViewModel : ViewModel
     {
         get
         {
-            return (ICollection<OfflineCardViewModel>)_cardsProperty;
+            return _cardsProperty;
         }
         set
         {

@@ -230,7 +230,7 @@ public class OfflinePlayerViewModel : ViewModel
     {
         get
         {
-            return (ICollection<OfflineCardViewModel>)_cardsProperty;
+            return _cardsProperty;
         }
         set
         {
@@ -242,7 +242,7 @@ public class OfflinePlayerViewModel : ViewModel
     {
         get
         {
-            return (ICollection<OfflineCardViewModel>)_cardsWinProperty;
+            return _cardsWinProperty;
         }
         set
         {
