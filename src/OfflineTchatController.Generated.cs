@@ -17,7 +17,7 @@ public abstract class OfflineTchatControllerBase : Controller
     
     public virtual OfflineTchatViewModel OfflineTchat
     {
-        get { return((OfflineTchatViewModel)Container.Resolve<OfflineTchatViewModel>(null, false)); }
+        get { return(Container.Resolve<OfflineTchatViewModel>(null, false)); }
     }
     
     public override ViewModel CreateEmpty()
