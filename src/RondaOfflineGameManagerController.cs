@@ -52,7 +52,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
 
         if (!_vm.isComplex)
         {
-            _vm.turnsLeft = (int)Mathf.Floor((float)((_vm.deck.cards.Count - 4) / (_vm.players.Count * 3)));
+            _vm.turnsLeft = (int)Mathf.Floor((_vm.deck.cards.Count - 4) / (_vm.players.Count * 3));
         }
         else
         {
@@ -76,7 +76,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
 
         if (!_vm.isComplex)
         {
-            _vm.turnsLeft = (int)Mathf.Floor((float)((_vm.deck.cards.Count - 4) / (_vm.players.Count * 3)));
+            _vm.turnsLeft = (int)Mathf.Floor((_vm.deck.cards.Count - 4) / (_vm.players.Count * 3));
         }
         else
         {
@@ -106,7 +106,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
 
         if (!_vm.isComplex)
         {
-            _vm.turnsLeft = (int)Mathf.Floor((float)((_vm.deck.cards.Count - 4) / (_vm.players.Count * 3)));
+            _vm.turnsLeft = (int)Mathf.Floor((_vm.deck.cards.Count - 4) / (_vm.players.Count * 3));
         }
         else
         {
