@@ -70,8 +70,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
         _vm.firstTurn = true;
         for (int i = 0; i < _vm.players.Count; i++)
         {
-            OfflinePlayerViewModel player = _vm.players.ElementAt(i);
-            player.cardsWin.Clear();
+            _vm.players.ElementAt(i).cardsWin.Clear();
         }
 
         if (!_vm.isComplex)
@@ -434,15 +433,13 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             }
             else
             {
-                int rand = UnityEngine.Random.Range(0, parent._vm.whoseTurn.cards.Count);
-                index = rand;
+                index = UnityEngine.Random.Range(0, parent._vm.whoseTurn.cards.Count);
                 while (!parent._vm.whoseTurn.cards.ElementAt(index).isActive)
                 {
                     index = UnityEngine.Random.Range(0, parent._vm.whoseTurn.cards.Count);
                 }
             }
             var card = parent._vm.whoseTurn.cards.ElementAt(index);
-            card = parent._vm.whoseTurn.cards.ElementAt(index);
             parent._vm.whoseTurn.Controller.ExecuteCommand(parent._vm.whoseTurn.PlayCard, card);
         }
     }
