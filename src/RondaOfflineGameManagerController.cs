@@ -184,7 +184,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
         _vm.state = GameState.Playing;
         int actualRonda = -1;
         int equalRondaWinner = -1;
-        int temp = 0;
+        int rondaTringaPoints = 0;
         int nbLoops = 3;
         if (_vm.isComplex)
         {
@@ -199,9 +199,9 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             for (int j = start; j < _vm.players.Count + start; j++)
             {
                 int k = j % _vm.players.Count;
-                OfflineCardViewModel card1 = OfflineDeckController.GetRandomCard();
-                _vm.players.ElementAt(k).cards.ElementAt(i).family = card1.family;
-                _vm.players.ElementAt(k).cards.ElementAt(i).value = card1.value;
+                OfflineCardViewModel dealtCard = OfflineDeckController.GetRandomCard();
+                _vm.players.ElementAt(k).cards.ElementAt(i).family = dealtCard.family;
+                _vm.players.ElementAt(k).cards.ElementAt(i).value = dealtCard.value;
                 _vm.players.ElementAt(k).cards.ElementAt(i).isActive = true;
                 _vm.players.ElementAt(k).cards.ElementAt(i).isOnBoard = false;
                 if (OfflineDeckController.GetCount() == 0)
@@ -216,7 +216,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             _vm.players.ElementAt(m).CheckForRondaTringa();
             if (_vm.players.ElementAt(m).hasTringa == true)
             {
-                temp += 5;
+                rondaTringaPoints += 5;
                 equalRondaWinner = -1;
                 if (actualRonda == -1)
                 {
@@ -232,7 +232,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             }
             else if (_vm.players.ElementAt(m).hasRonda2 == true)
             {
-                temp += 2;
+                rondaTringaPoints += 2;
                 if (actualRonda == -1)
                 {
                     actualRonda = m;
@@ -252,7 +252,7 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
             }
             else if (_vm.players.ElementAt(m).hasRonda == true)
             {
-                temp += 1;
+                rondaTringaPoints += 1;
                 if (actualRonda == -1)
                 {
                     actualRonda = m;
@@ -273,12 +273,12 @@ public class RondaOfflineGameManagerController : RondaOfflineGameManagerControll
         }
         if (equalRondaWinner != -1)
         {
-            _vm.players.ElementAt(actualRonda).pointsFromRondaTringa = Mathf.FloorToInt(temp / 2);
-            _vm.players.ElementAt(equalRondaWinner).pointsFromRondaTringa = Mathf.FloorToInt(temp / 2);
+            _vm.players.ElementAt(actualRonda).pointsFromRondaTringa = Mathf.FloorToInt(rondaTringaPoints / 2);
+            _vm.players.ElementAt(equalRondaWinner).pointsFromRondaTringa = Mathf.FloorToInt(rondaTringaPoints / 2);
         }
         else if (actualRonda != -1)
         {
-            _vm.players.ElementAt(actualRonda).pointsFromRondaTringa = temp;
+            _vm.players.ElementAt(actualRonda).pointsFromRondaTringa = rondaTringaPoints;
         }
 
         if (_vm.firstTurn == true)
