@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class OfflinePlayerController : OfflinePlayerControllerBase
 {
-    private OfflineCardViewModel emptyCard;
+    private OfflineCardViewModel boardCard;
 
     public override void InitializeOfflinePlayer(OfflinePlayerViewModel offlinePlayer)
     {
@@ -17,16 +17,16 @@ public class OfflinePlayerController : OfflinePlayerControllerBase
 
         // The board receives a copy marked on-board. The hand card is only deactivated, not
         // removed.
-        emptyCard = new OfflineCardViewModel();
-        emptyCard.family = c.family;
-        emptyCard.value = c.value;
-        emptyCard.isActive = true;
-        emptyCard.isOnBoard = true;
+        boardCard = new OfflineCardViewModel();
+        boardCard.family = c.family;
+        boardCard.value = c.value;
+        boardCard.isActive = true;
+        boardCard.isOnBoard = true;
 
         c.isOnBoard = false;
         c.isActive = false;
 
-        RondaOfflineGameManagerController.OfflineBoardController.ReceiveCardFromPlayer(offlinePlayer, emptyCard);
+        RondaOfflineGameManagerController.OfflineBoardController.ReceiveCardFromPlayer(offlinePlayer, boardCard);
 
         // Same display mapping as the board: 8 to 10 show as 10 to 12.
         int realValue = c.value;
