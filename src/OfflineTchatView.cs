@@ -11,8 +11,8 @@ public class OfflineTchatView : OfflineTchatViewViewBase
 
 		textList.Clear();
 		// The whole log is rebuilt from the full text on every change, one entry per newline.
-		string[] t = value.Split ('\n');
-		for (int i = 0; i < t.Count (); i++)
-			textList.Add (t [i]);
+		string[] lines = value.Split ('\n');
+		for (int i = 0; i < lines.Count (); i++)
+			textList.Add (lines [i]);
 	}
 }
