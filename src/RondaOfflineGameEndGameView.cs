@@ -20,10 +20,10 @@ public class RondaOfflineGameEndGameView : RondaOfflineGameEndGameViewViewBase
 		if(RondaOfflineGameManager.winner != null)
 		{
 			label.text = RondaOfflineGameManager.winner.playerName + Localization.Get("PlayerWin");
-			UILabel l = GameObject.Find("Announces").GetComponent<UILabel>();
-			l.text = RondaOfflineGameManager.winner.playerName + Localization.Get("PlayerWin");
-			l.gameObject.transform.localPosition = new Vector3(0,140,0);
-			l.alpha = 1;
+			UILabel announces = GameObject.Find("Announces").GetComponent<UILabel>();
+			announces.text = RondaOfflineGameManager.winner.playerName + Localization.Get("PlayerWin");
+			announces.gameObject.transform.localPosition = new Vector3(0,140,0);
+			announces.alpha = 1;
 		}
 	}
 
