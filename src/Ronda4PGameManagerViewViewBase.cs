@@ -100,16 +100,16 @@ public class Ronda4PGameManagerViewViewBase : RondaManagerView {
         if ((this._Bindplayers == true)) {
             // Creates player views for the model's players collection. When no container is set,
             // they keep the binding's default parent.
-            ModelViewModelCollectionBinding _c1 = this.ViewBindings.BindToViewCollection<PlayerViewModel>(this, (() => this.Ronda4PGameManager._playersProperty));
+            ModelViewModelCollectionBinding binding = this.ViewBindings.BindToViewCollection<PlayerViewModel>(this, (() => this.Ronda4PGameManager._playersProperty));
             if ((this._playersContainer == null)) {
             }
             else {
-                _c1.SetParent(this._playersContainer);
+                binding.SetParent(this._playersContainer);
             }
             if ((this._playersSceneFirst == true)) {
-                _c1.ViewFirst();
+                binding.ViewFirst();
             }
-            _c1.SetAddHandler(((item) => {
+            binding.SetAddHandler(((item) => {
                         this.playersAdded((item as PlayerViewBase));
                     }));
         }
@@ -117,13 +117,13 @@ public class Ronda4PGameManagerViewViewBase : RondaManagerView {
     
     protected override void InitializeViewModel(ViewModel viewModel) {
         base.InitializeViewModel(viewModel);
-        var _c2 = ((Ronda4PGameManagerViewModel)(viewModel));
+        var castedViewModel = ((Ronda4PGameManagerViewModel)(viewModel));
         // The as-cast yields null when the referenced view carries a model of another type.
-        _c2.sfsManager = ((this._sfsManager == null) ? null : (this._sfsManager.ViewModelObject as SFSManagerViewModel));
-        _c2.board = ((this._board == null) ? null : (this._board.ViewModelObject as BoardViewModel));
-        _c2.tchat = ((this._tchat == null) ? null : (this._tchat.ViewModelObject as TchatViewModel));
-        _c2.turnsLeft = this._turnsLeft;
-        _c2.PointsToWin = this._PointsToWin;
+        castedViewModel.sfsManager = ((this._sfsManager == null) ? null : (this._sfsManager.ViewModelObject as SFSManagerViewModel));
+        castedViewModel.board = ((this._board == null) ? null : (this._board.ViewModelObject as BoardViewModel));
+        castedViewModel.tchat = ((this._tchat == null) ? null : (this._tchat.ViewModelObject as TchatViewModel));
+        castedViewModel.turnsLeft = this._turnsLeft;
+        castedViewModel.PointsToWin = this._PointsToWin;
     }
     
     protected override void Apply() {
