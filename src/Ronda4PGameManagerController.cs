@@ -157,20 +157,20 @@ public class Ronda4PGameManagerController : Ronda4PGameManagerControllerBase
 		return -1;
 	}
 	
-	void removeCardFrom(ICollection<CardViewModel> Array, CardViewModel c) {
-		for(int i = 0; i < Array.Count; ++i) {
-			CardViewModel c2 = Array.ElementAt(i);
+	void removeCardFrom(ICollection<CardViewModel> cards, CardViewModel c) {
+		for(int i = 0; i < cards.Count; ++i) {
+			CardViewModel c2 = cards.ElementAt(i);
 			if(c2.value == c.value && c2.family == c.family) {
-				Array.Remove(c2);			
+				cards.Remove(c2);			
 			}
 		}
 	}
 	
-	void removeCardFrom(List<CardViewModel> Array, CardViewModel c) {
-		for(int i = 0; i < Array.Count; ++i) {
-			CardViewModel c2 = Array.ElementAt(i);
+	void removeCardFrom(List<CardViewModel> cards, CardViewModel c) {
+		for(int i = 0; i < cards.Count; ++i) {
+			CardViewModel c2 = cards.ElementAt(i);
 			if(c2.value == c.value && c2.family == c.family) {
-				Array.Remove(c2);			
+				cards.Remove(c2);			
 			}
 		}
 	}

@@ -199,26 +199,26 @@ public class RondaGameManagerController : RondaGameManagerControllerBase {
         return -1;
     }
 
-    void removeCardFrom(ICollection<CardViewModel> Array, CardViewModel c)
+    void removeCardFrom(ICollection<CardViewModel> cards, CardViewModel c)
     {
-        for(int i = 0; i < Array.Count; ++i)
+        for(int i = 0; i < cards.Count; ++i)
         {
-            CardViewModel cv = Array.ElementAt(i);
+            CardViewModel cv = cards.ElementAt(i);
             if(cv.value == c.value && cv.family == c.family)
             {
-                Array.Remove(cv);
+                cards.Remove(cv);
             }
         }
     }
 
-    void removeCardFrom(List<CardViewModel> Array, CardViewModel c)
+    void removeCardFrom(List<CardViewModel> cards, CardViewModel c)
     {
-        for (int i = 0; i < Array.Count; ++i)
+        for (int i = 0; i < cards.Count; ++i)
         {
-            CardViewModel cv = Array.ElementAt(i);
+            CardViewModel cv = cards.ElementAt(i);
             if (cv.value == c.value && cv.family == c.family)
             {
-                Array.Remove(cv);
+                cards.Remove(cv);
             }
         }
     }
