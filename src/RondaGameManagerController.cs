@@ -297,14 +297,14 @@ public class RondaGameManagerController : RondaGameManagerControllerBase {
                 // becomes family 3, value 5.
                 while (sfsO.ContainsKey("card" + cpt))
                 {
-                    int[] str = sfsO.GetIntArray("card" + cpt);
+                    int[] card = sfsO.GetIntArray("card" + cpt);
 
                     CardViewModel c = p.cards.ElementAt(cpt - 1);
-                    c.family = str[0] + 1;
-                    c.value = str[1] + 1;
+                    c.family = card[0] + 1;
+                    c.value = card[1] + 1;
                     c.isActive = true;
 
-                    Debug.Log("Recieved card of family " + str[0] + " with the value " + str[1]);
+                    Debug.Log("Recieved card of family " + card[0] + " with the value " + card[1]);
                     ++cpt;
                 }
                 Debug.Log("------------------------");
@@ -437,11 +437,11 @@ public class RondaGameManagerController : RondaGameManagerControllerBase {
 
                 while (sfsO.ContainsKey("card" + cpt))
                 {
-                    int[] str = sfsO.GetIntArray("card" + cpt);
+                    int[] card = sfsO.GetIntArray("card" + cpt);
 
                     CardViewModel c = new CardViewModel(new CardController());
-                    c.family = str[0] + 1;
-                    c.value = str[1] + 1;
+                    c.family = card[0] + 1;
+                    c.value = card[1] + 1;
 
                     c.isActive = true;
 
