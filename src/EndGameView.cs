@@ -39,10 +39,10 @@ public class EndGameView : EndGameViewViewBase
 
 		// Needs an active object named "Announces" in the scene; it is moved to y=140 and made
 		// fully opaque.
-		UILabel gameName = GameObject.Find ("Announces").GetComponent<UILabel>();
-		gameName.text = winner.playerName + Localization.Get("PlayerWin");
-		gameName.gameObject.transform.localPosition = new Vector3 (0,140,0);
-		gameName.alpha = 1.0f;
+		UILabel announceLabel = GameObject.Find ("Announces").GetComponent<UILabel>();
+		announceLabel.text = winner.playerName + Localization.Get("PlayerWin");
+		announceLabel.gameObject.transform.localPosition = new Vector3 (0,140,0);
+		announceLabel.alpha = 1.0f;
 
 		if(winner != null)
 			label.text=""+winner.playerName+Localization.Get("PlayerWin");
