@@ -96,11 +96,11 @@ public class PlayerView : PlayerViewViewBase {
             && !string.IsNullOrEmpty(Player.playerName)
             && Player.playerID >= 0)
         {
-            string host = SFSManagerController.HOST + "get-player-rank.php?username=" + WWW.EscapeURL(Player.playerName);
-            WWW www = new WWW(host);
+            string url = SFSManagerController.HOST + "get-player-rank.php?username=" + WWW.EscapeURL(Player.playerName);
+            WWW www = new WWW(url);
 
             StartCoroutine(WaitForRequestRank(www));
-            Debug.Log("WWW url = " + host);
+            Debug.Log("WWW url = " + url);
             Debug.Log("Player.playerName = " + Player.playerName);
             _isRankUpdated = true;
         }
