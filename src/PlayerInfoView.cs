@@ -220,7 +220,7 @@ public class PlayerInfoView : PlayerInfoViewViewBase {
 
     public void UpdateTimer()
     {
-        timer.fillAmount = timeleft / (float)30;
+        timer.fillAmount = timeleft / 30;
     }
 
     public override void totalCardsChanged(int value)
