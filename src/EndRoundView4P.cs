@@ -19,18 +19,18 @@ public class EndRoundView4P : EndRoundView4PViewBase
     {
         gameObject.SetActive(true);
 
-        PlayerViewModel lastplayer = null;
+        PlayerViewModel playerWhoDeals = null;
         // Every player is checked, so if several share the turn ID the last one in the list is
         // named.
         for (int i = 0; i < Ronda4PGameManager.players.Count; i++)
         {
             if (Ronda4PGameManager.players.ElementAt(i).playerID == Ronda4PGameManager.whoseTurn)
             {
-                lastplayer = Ronda4PGameManager.players.ElementAt(i);
+                playerWhoDeals = Ronda4PGameManager.players.ElementAt(i);
             }
         }
-        if (lastplayer != null)
-            label.text = lastplayer.playerName + " doit distribuer";
+        if (playerWhoDeals != null)
+            label.text = playerWhoDeals.playerName + " doit distribuer";
     }
 
     public override void stateChanged(GameState value)
