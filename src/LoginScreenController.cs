@@ -13,7 +13,7 @@ public class LoginScreenController : LoginScreenControllerBase
     /// <summary>
     /// Blocks overlapping logins. It is cleared on both login success and login error.
     /// </summary>
-    private bool _isLoginIn = false;
+    private bool _isLoggingIn = false;
 
     public override void InitializeLoginScreen(LoginScreenViewModel loginScreen)
     {
@@ -31,10 +31,10 @@ public class LoginScreenController : LoginScreenControllerBase
             loginScreen.errorMessage = "Veuillez remplir votre login";
             return;
         }
-        if (_isLoginIn)
+        if (_isLoggingIn)
             return;
 
-        _isLoginIn = true;
+        _isLoggingIn = true;
         // The login request is sent only from OnLogout, so any existing session ends before the
         // new login.
         SFSManagerController.smartFox.Send(new LogoutRequest());
@@ -60,7 +60,7 @@ public class LoginScreenController : LoginScreenControllerBase
     public void OnLoginError(BaseEvent evt)
     {
         vm.errorMessage = (string)evt.Params["errorMessage"];
-        _isLoginIn = false;
+        _isLoggingIn = false;
         SFSManagerController.smartFox.RemoveEventListener(SFSEvent.LOGIN, OnLogin);
         SFSManagerController.smartFox.RemoveEventListener(SFSEvent.LOGIN_ERROR, OnLoginError);
         // After a failed login, the client logs into the "SignUp" zone with empty credentials. No
@@ -73,7 +73,7 @@ public class LoginScreenController : LoginScreenControllerBase
         SFSManagerController.smartFox.RemoveEventListener(SFSEvent.LOGIN, OnLogin);
         SFSManagerController.smartFox.RemoveEventListener(SFSEvent.LOGIN_ERROR, OnLoginError);
 
-        _isLoginIn = false;
+        _isLoggingIn = false;
 
         // A login counts as successful unless the event explicitly carries success = false.
         if (evt.Params.Contains("success") && !(bool)evt.Params["success"])
