@@ -26,12 +26,12 @@ public class LoginSceneController : LoginSceneControllerBase
 
     public void ShowWindow<TMenuScreen>() where TMenuScreen : MenuScreenViewModel
     {
-        var account = LoginScene.screens.OfType<TMenuScreen>().FirstOrDefault();
+        var screen = LoginScene.screens.OfType<TMenuScreen>().FirstOrDefault();
 
 
-        if (account != null)
+        if (screen != null)
         {
-            ShowWindow(account);
+            ShowWindow(screen);
         }
         else
         {

@@ -50,9 +50,9 @@ public class SignUpScreenView : SignUpScreenViewViewBase
 		}
 		
 		// Anchored with ^ and $, so the whole name has to match the pattern, not just part of it.
-		System.Text.RegularExpressions.Regex containsABadCharacter = new System.Text.RegularExpressions.Regex("^[A-Za-z][A-Za-z0-9]+$");
+		System.Text.RegularExpressions.Regex usernamePattern = new System.Text.RegularExpressions.Regex("^[A-Za-z][A-Za-z0-9]+$");
 		
-		if(!containsABadCharacter.IsMatch(username.text)) 
+		if(!usernamePattern.IsMatch(username.text)) 
 		{
 			SignUpScreen.errorMessage = "Le pseudo doit commencer par une lettre";
 			return;
