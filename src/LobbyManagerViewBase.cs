@@ -51,13 +51,13 @@ public ViewBase _leaderboard;
     protected override void InitializeViewModel(ViewModel viewModel)
     {
 
-        var view = (LobbyManagerViewModel)viewModel;
+        var lobbyManager = (LobbyManagerViewModel)viewModel;
 
-        view.sfsManager = _sfsManager == null ? null : _sfsManager.ViewModelObject as global::SFSManagerViewModel;
-        view.roomList = _roomList == null ? null : _roomList.ViewModelObject as global::RoomListViewModel;
-        view.createWindow = _createWindow == null ? null : _createWindow.ViewModelObject as global::WindowCreateViewModel;
-        view.user = _user == null ? null : _user.ViewModelObject as global::UserViewModel;
-        view.leaderboard = _leaderboard == null ? null : _leaderboard.ViewModelObject as global::LeaderboardViewModel;
+        lobbyManager.sfsManager = _sfsManager == null ? null : _sfsManager.ViewModelObject as global::SFSManagerViewModel;
+        lobbyManager.roomList = _roomList == null ? null : _roomList.ViewModelObject as global::RoomListViewModel;
+        lobbyManager.createWindow = _createWindow == null ? null : _createWindow.ViewModelObject as global::WindowCreateViewModel;
+        lobbyManager.user = _user == null ? null : _user.ViewModelObject as global::UserViewModel;
+        lobbyManager.leaderboard = _leaderboard == null ? null : _leaderboard.ViewModelObject as global::LeaderboardViewModel;
 
     }
 

@@ -45,11 +45,11 @@ public ViewBase _createWindow;
     protected override void InitializeViewModel(ViewModel viewModel)
     {
 
-        var view = (LoginSceneViewModel)viewModel;
+        var loginScene = (LoginSceneViewModel)viewModel;
 
-        view.currentScreen = _currentScreen == null ? null : _currentScreen.ViewModelObject as global::MenuScreenViewModel;
-        view.sfsManager = _sfsManager == null ? null : _sfsManager.ViewModelObject as global::SFSManagerViewModel;
-        view.createWindow = _createWindow == null ? null : _createWindow.ViewModelObject as global::WindowCreateViewModel;
+        loginScene.currentScreen = _currentScreen == null ? null : _currentScreen.ViewModelObject as global::MenuScreenViewModel;
+        loginScene.sfsManager = _sfsManager == null ? null : _sfsManager.ViewModelObject as global::SFSManagerViewModel;
+        loginScene.createWindow = _createWindow == null ? null : _createWindow.ViewModelObject as global::WindowCreateViewModel;
 
     }
 

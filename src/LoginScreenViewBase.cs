@@ -46,11 +46,11 @@ public string _errorMessage;
     {
         base.InitializeViewModel(viewModel);
 
-        var view = (LoginScreenViewModel)viewModel;
+        var loginScreen = (LoginScreenViewModel)viewModel;
 
-        view.username = _username;
-        view.password = _password;
-        view.errorMessage = _errorMessage;
+        loginScreen.username = _username;
+        loginScreen.password = _password;
+        loginScreen.errorMessage = _errorMessage;
 
     }
 

@@ -42,10 +42,10 @@ public bool _isActive;
     protected override void InitializeViewModel(ViewModel viewModel)
     {
 
-        var view = (RoomListViewModel)viewModel;
+        var roomList = (RoomListViewModel)viewModel;
 
-        view.currentSelection = _currentSelection == null ? null : _currentSelection.ViewModelObject as global::RoomViewModel;
-        view.isActive = _isActive;
+        roomList.currentSelection = _currentSelection == null ? null : _currentSelection.ViewModelObject as global::RoomViewModel;
+        roomList.isActive = _isActive;
 
     }
 

@@ -64,17 +64,17 @@ public string _password;
     protected override void InitializeViewModel(ViewModel viewModel)
     {
 
-        var view = (RoomViewModel)viewModel;
+        var room = (RoomViewModel)viewModel;
 
-        view.roomName = _roomName;
-        view.creatorName = _creatorName;
-        view.nbPlayers = _nbPlayers;
-        view.level = _level;
-        view.nbPlayersMax = _nbPlayersMax;
-        view.points = _points;
-        view.type = _type;
-        view.isPrivate = _isPrivate;
-        view.password = _password;
+        room.roomName = _roomName;
+        room.creatorName = _creatorName;
+        room.nbPlayers = _nbPlayers;
+        room.level = _level;
+        room.nbPlayersMax = _nbPlayersMax;
+        room.points = _points;
+        room.type = _type;
+        room.isPrivate = _isPrivate;
+        room.password = _password;
 
     }
 

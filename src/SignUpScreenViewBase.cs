@@ -49,12 +49,12 @@ public ViewBase _avatarsList;
     {
         base.InitializeViewModel(viewModel);
 
-        var view = (SignUpScreenViewModel)viewModel;
+        var signUpScreen = (SignUpScreenViewModel)viewModel;
 
-        view.username = _username;
-        view.password = _password;
-        view.errorMessage = _errorMessage;
-        view.avatarsList = _avatarsList == null ? null : _avatarsList.ViewModelObject as global::AvatarsListViewModel;
+        signUpScreen.username = _username;
+        signUpScreen.password = _password;
+        signUpScreen.errorMessage = _errorMessage;
+        signUpScreen.avatarsList = _avatarsList == null ? null : _avatarsList.ViewModelObject as global::AvatarsListViewModel;
 
     }
 
