@@ -46,7 +46,7 @@ public class RoomView : RoomViewViewBase
     {
         if (Room.isPrivate)
         {
-            PopUpPassword w = GameObject.Find("PopUpPassword").GetComponent<PopUpPassword>() as PopUpPassword;
+            PopUpPassword w = GameObject.Find("PopUpPassword").GetComponent<PopUpPassword>();
             w.roomTarget = this;
 
 
@@ -56,7 +56,7 @@ public class RoomView : RoomViewViewBase
             }
             else
             {
-                Room.password = w.password.value as string;
+                Room.password = w.password.value;
                 w.Hide();
                 w.password.value = string.Empty;
                 base.ExecuteJoin();

@@ -163,7 +163,7 @@ public class SFSManagerController  : SFSManagerControllerBase
 		if (password != string.Empty) {
 			_settings.Password = password;
 		}
-		_settings.MaxSpectators = (short)0;
+		_settings.MaxSpectators = 0;
 		
 		//PUT ROOM CREATOR
 		SFSRoomVariable rmVar = new SFSRoomVariable("creator", smartFox.MySelf.Name);
