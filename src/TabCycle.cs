@@ -44,8 +44,7 @@ public class TabCycle : MonoBehaviour
 			_currentIndex = tabList.Count - 1;
 		}
 		
-		UIInput current = tabList[_currentIndex];
-		UIInput.selection = current;
+		UIInput.selection = tabList[_currentIndex];
 	}
 		
 	void Next()
@@ -56,7 +55,6 @@ public class TabCycle : MonoBehaviour
 			_currentIndex = 0;
 		}
 		
-		UIInput current = tabList[_currentIndex];
-		UIInput.selection = current;
+		UIInput.selection = tabList[_currentIndex];
 	}
 }
