@@ -21,17 +21,17 @@ public class RoomListController : RoomListControllerBase
         {
 
             if(m.IsGame)
-            Debug.Log("gameStarted = " + ((UserVariable)m.GetVariable("gameStarted")).GetBoolValue());
+            Debug.Log("gameStarted = " + m.GetVariable("gameStarted").GetBoolValue());
 
-            if (!m.IsGame || m.IsHidden || ((UserVariable)m.GetVariable("gameStarted")).GetBoolValue())
+            if (!m.IsGame || m.IsHidden || m.GetVariable("gameStarted").GetBoolValue())
             {
                 continue;
             }
             noDoubleRoom.Add(m.Name);
             RoomViewModel room = new RoomViewModel(RoomController);
             room.roomName = m.Name;
-            room.creatorName = ((UserVariable)m.GetVariable("creator")).GetStringValue();
-            room.points = ((UserVariable)m.GetVariable("pointsToWin")).GetIntValue();
+            room.creatorName = m.GetVariable("creator").GetStringValue();
+            room.points = m.GetVariable("pointsToWin").GetIntValue();
             room.nbPlayers = m.UserCount;
             room.nbPlayersMax = m.MaxUsers;
             if(m.IsPasswordProtected)
