@@ -9,8 +9,7 @@ public class ToggleSound : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	    // GetInt returns 0 for a missing key, so a first run starts unmuted.
-	    int muteInt = PlayerPrefs.GetInt("mute");
-		if (muteInt == 1)
+		if (PlayerPrefs.GetInt("mute") == 1)
 			mute = true;
 		else mute = false;
 		AudioListener.pause = mute;
