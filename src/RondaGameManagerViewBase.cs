@@ -55,14 +55,14 @@ public string _announce;
     {
         base.InitializeViewModel(viewModel);
 
-        var view = (RondaGameManagerViewModel)viewModel;
+        var rondaGameManager = (RondaGameManagerViewModel)viewModel;
 
-        view.sfsManager = _sfsManager == null ? null : _sfsManager.ViewModelObject as global::SFSManagerViewModel;
-        view.board = _board == null ? null : _board.ViewModelObject as global::BoardViewModel;
-        view.tchat = _tchat == null ? null : _tchat.ViewModelObject as global::TchatViewModel;
-        view.turnsLeft = _turnsLeft;
-        view.PointsToWin = _PointsToWin;
-        view.announce = _announce;
+        rondaGameManager.sfsManager = _sfsManager == null ? null : _sfsManager.ViewModelObject as global::SFSManagerViewModel;
+        rondaGameManager.board = _board == null ? null : _board.ViewModelObject as global::BoardViewModel;
+        rondaGameManager.tchat = _tchat == null ? null : _tchat.ViewModelObject as global::TchatViewModel;
+        rondaGameManager.turnsLeft = _turnsLeft;
+        rondaGameManager.PointsToWin = _PointsToWin;
+        rondaGameManager.announce = _announce;
 
     }
 
